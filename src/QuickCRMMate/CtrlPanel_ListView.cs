@@ -5,7 +5,6 @@ using System.Xml;
 using System.Collections;
 using System.Collections.Generic;
 using DALVITIX;
-using DALVITIX.BaseControl;
 
 namespace QuickCRMMate
 {

@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Xml;
 using DALVITIX;
 using System.Drawing.Drawing2D;
-using ABOUTDialog;
-using Paneller;
 
 
 
@@ -1983,7 +1981,7 @@ namespace QuickCRMMate
         public ObjectInfo[] GetObjectInfo()
         {
             List<ObjectInfo> lstarr = new List<ObjectInfo>();
-            ObjectInfo info = new ObjectInfo(mID, mShowInfo.MLabel.Text, (int)PublicDef.ObjType.ShowInfo, this, false, false);
+            ObjectInfo info = new ObjectInfo(mID, mShowInfo.MLabel.Text, (int)PublicDef.ObjectType.inputbox, this, false, false);
             lstarr.Add(info);
             return lstarr.ToArray();
         }

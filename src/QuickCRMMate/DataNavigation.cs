@@ -129,7 +129,7 @@ namespace QuickCRMMate
             Point p = txt.PointToScreen(new Point(e.X, e.Y));//控件局部转全局
             Point pDataNavigation = this.PointToScreen(new Point(0, 0));//控件局部转全局
             // A wParam of 1 is MK_LBUTTON, marking the left button as held.
-            PublicDef.SendWindowMessage(this.Handle, (uint)PublicDef.WindowsMessage.WM_LBUTTONUP, (IntPtr)1, (IntPtr)MakeLParam(p.X - pDataNavigation.X, p.Y - pDataNavigation.Y));
+            PublicDef.SendWindowMessage(this.Handle, PublicDef.WindowsMessage.WM_LBUTTONUP, (IntPtr)1, (IntPtr)MakeLParam(p.X - pDataNavigation.X, p.Y - pDataNavigation.Y));
         }
 
         private void txtbRecord_MouseMove(object sender, MouseEventArgs e)
@@ -141,7 +141,7 @@ namespace QuickCRMMate
 
             Point p = txt.PointToScreen(new Point(e.X, e.Y));//控件局部转全局
             Point pDataNavigation = this.PointToScreen(new Point(0, 0));//控件局部转全局
-            PublicDef.SendWindowMessage(this.Handle, (uint)PublicDef.WindowsMessage.WM_MOUSEMOVE, (IntPtr)1, (IntPtr)MakeLParam(p.X - pDataNavigation.X, p.Y - pDataNavigation.Y));
+            PublicDef.SendWindowMessage(this.Handle, PublicDef.WindowsMessage.WM_MOUSEMOVE, (IntPtr)1, (IntPtr)MakeLParam(p.X - pDataNavigation.X, p.Y - pDataNavigation.Y));
         }
 
         private void txtbRecord_MouseDown(object sender, MouseEventArgs e)
@@ -153,7 +153,7 @@ namespace QuickCRMMate
 
             Point p = txt.PointToScreen(new Point(e.X, e.Y));//控件局部转全局
             Point pDataNavigation = this.PointToScreen(new Point(0, 0));//控件局部转全局
-            PublicDef.SendWindowMessage(this.Handle, (uint)PublicDef.WindowsMessage.WM_LBUTTONDOWN, (IntPtr)1, (IntPtr)MakeLParam(p.X - pDataNavigation.X, p.Y - pDataNavigation.Y));
+            PublicDef.SendWindowMessage(this.Handle, PublicDef.WindowsMessage.WM_LBUTTONDOWN, (IntPtr)1, (IntPtr)MakeLParam(p.X - pDataNavigation.X, p.Y - pDataNavigation.Y));
         }
 
         private void lblRecord_MouseDown(object sender, MouseEventArgs e)
@@ -165,7 +165,7 @@ namespace QuickCRMMate
 
             Point p = lbl.PointToScreen(new Point(e.X, e.Y));//控件局部转全局
             Point pDataNavigation = this.PointToScreen(new Point(0, 0));//控件局部转全局
-            PublicDef.SendWindowMessage(this.Handle, (uint)PublicDef.WindowsMessage.WM_LBUTTONDOWN, (IntPtr)1, (IntPtr)MakeLParam(p.X - pDataNavigation.X, p.Y - pDataNavigation.Y));
+            PublicDef.SendWindowMessage(this.Handle, PublicDef.WindowsMessage.WM_LBUTTONDOWN, (IntPtr)1, (IntPtr)MakeLParam(p.X - pDataNavigation.X, p.Y - pDataNavigation.Y));
         }
 
         private void lblRecord_MouseMove(object sender, MouseEventArgs e)
@@ -177,7 +177,7 @@ namespace QuickCRMMate
 
             Point p = lbl.PointToScreen(new Point(e.X, e.Y));//控件局部转全局
             Point pDataNavigation = this.PointToScreen(new Point(0, 0));//控件局部转全局
-            PublicDef.SendWindowMessage(this.Handle, (uint)PublicDef.WindowsMessage.WM_MOUSEMOVE, (IntPtr)1, (IntPtr)MakeLParam(p.X - pDataNavigation.X, p.Y - pDataNavigation.Y));
+            PublicDef.SendWindowMessage(this.Handle, PublicDef.WindowsMessage.WM_MOUSEMOVE, (IntPtr)1, (IntPtr)MakeLParam(p.X - pDataNavigation.X, p.Y - pDataNavigation.Y));
         }
 
         private void lblRecord_MouseUp(object sender, MouseEventArgs e)
@@ -189,7 +189,7 @@ namespace QuickCRMMate
 
             Point p = lbl.PointToScreen(new Point(e.X, e.Y));//控件局部转全局
             Point pDataNavigation = this.PointToScreen(new Point(0, 0));//控件局部转全局
-            PublicDef.SendWindowMessage(this.Handle, (uint)PublicDef.WindowsMessage.WM_LBUTTONUP, (IntPtr)1, (IntPtr)MakeLParam(p.X - pDataNavigation.X, p.Y - pDataNavigation.Y));
+            PublicDef.SendWindowMessage(this.Handle, PublicDef.WindowsMessage.WM_LBUTTONUP, (IntPtr)1, (IntPtr)MakeLParam(p.X - pDataNavigation.X, p.Y - pDataNavigation.Y));
         }
 
         /// <summary>
@@ -204,7 +204,7 @@ namespace QuickCRMMate
 
             Point p = btn.PointToScreen(new Point(e.X, e.Y));//控件局部转全局
             Point pDataNavigation = this.PointToScreen(new Point(0, 0));//控件局部转全局
-            PublicDef.SendWindowMessage(this.Handle, (uint)PublicDef.WindowsMessage.WM_MOUSEMOVE, (IntPtr)1, (IntPtr)MakeLParam(p.X - pDataNavigation.X, p.Y - pDataNavigation.Y));
+            PublicDef.SendWindowMessage(this.Handle, PublicDef.WindowsMessage.WM_MOUSEMOVE, (IntPtr)1, (IntPtr)MakeLParam(p.X - pDataNavigation.X, p.Y - pDataNavigation.Y));
         }
 
         private void btn_mousemove(object sender, MouseEventArgs e)
@@ -216,7 +216,7 @@ namespace QuickCRMMate
 
             Point p = btn.PointToScreen(new Point(e.X, e.Y));//控件局部转全局
             Point pDataNavigation = this.PointToScreen(new Point(0, 0));//控件局部转全局
-            PublicDef.SendWindowMessage(this.Handle, (uint)PublicDef.WindowsMessage.WM_MOUSEMOVE, (IntPtr)1, (IntPtr)MakeLParam(p.X - pDataNavigation.X, p.Y - pDataNavigation.Y));
+            PublicDef.SendWindowMessage(this.Handle, PublicDef.WindowsMessage.WM_MOUSEMOVE, (IntPtr)1, (IntPtr)MakeLParam(p.X - pDataNavigation.X, p.Y - pDataNavigation.Y));
         }
 
         private void btn_mouseup(object sender, MouseEventArgs e)
@@ -228,7 +228,7 @@ namespace QuickCRMMate
 
             Point p = btn.PointToScreen(new Point(e.X, e.Y));//控件局部转全局
             Point pDataNavigation = this.PointToScreen(new Point(0, 0));//控件局部转全局
-            PublicDef.SendWindowMessage(this.Handle, (uint)PublicDef.WindowsMessage.WM_LBUTTONUP, (IntPtr)1, (IntPtr)MakeLParam(p.X - pDataNavigation.X, p.Y - pDataNavigation.Y));
+            PublicDef.SendWindowMessage(this.Handle, PublicDef.WindowsMessage.WM_LBUTTONUP, (IntPtr)1, (IntPtr)MakeLParam(p.X - pDataNavigation.X, p.Y - pDataNavigation.Y));
         }
 
 

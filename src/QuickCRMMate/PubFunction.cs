@@ -2710,7 +2710,7 @@ namespace QuickCRMMate
                     objrd.MLabel.GetControl().Font = mlabel.Font;
                     objrd.MLabel.GetControl().BackColor = mlabel.BackColor;
                     objrd.MLabel.GetControl().ForeColor = mlabel.ForeColor;
-                    objrd.ReSetLabelAlign (PublicDef.LabelAlign.top);
+                    objrd.ReSetLabelAlign((int)PublicDef.LabelAlign.top);
                     PublicDef.Context.MaxID = PublicDef.Context.MaxID + 1;
                     objrd.ID = PublicDef.Context.MaxID;
                     mChilds.Add(objrd);
@@ -2730,7 +2730,7 @@ namespace QuickCRMMate
                     objdata.MLabel.GetControl().Font = mlabel.Font;
                     objdata.MLabel.GetControl().BackColor = mlabel.BackColor;
                     objdata.MLabel.GetControl().ForeColor = mlabel.ForeColor;
-                    objdata.ReSetLabelAlign(PublicDef.LabelAlign.top);
+                    objdata.ReSetLabelAlign((int)PublicDef.LabelAlign.top);
                     PublicDef.Context.MaxID = PublicDef.Context.MaxID + 1;
                     objdata.ID = PublicDef.Context.MaxID;
                     mChilds.Add(objdata);
@@ -2891,7 +2891,7 @@ namespace QuickCRMMate
                     objrd.MLabel.GetControl().Font = mlabel.Font;
                     objrd.MLabel.GetControl().BackColor = mlabel.BackColor;
                     objrd.MLabel.GetControl().ForeColor = mlabel.ForeColor;
-                    objrd.ReSetLabelAlign(PublicDef.LabelAlign.top);
+                    objrd.ReSetLabelAlign((int)PublicDef.LabelAlign.top);
                     PublicDef.Context.MaxID = PublicDef.Context.MaxID + 1;
                     objrd.ID = PublicDef.Context.MaxID;
                     objp.AddObjectTomChilds (objrd);
@@ -2909,7 +2909,7 @@ namespace QuickCRMMate
                     objdata.MLabel.GetControl().Font = mlabel.Font;
                     objdata.MLabel.GetControl().BackColor = mlabel.BackColor;
                     objdata.MLabel.GetControl().ForeColor = mlabel.ForeColor;
-                    objdata.ReSetLabelAlign(PublicDef.LabelAlign.top);
+                    objdata.ReSetLabelAlign((int)PublicDef.LabelAlign.top);
                     PublicDef.Context.MaxID = PublicDef.Context.MaxID + 1;
                     objdata.ID = PublicDef.Context.MaxID;
                     objp.AddObjectTomChilds (objdata);
@@ -3298,6 +3298,7 @@ namespace QuickCRMMate
                     }
                 }
             }
+            ret = true;
             return ret;
         }
 
@@ -3532,6 +3533,7 @@ namespace QuickCRMMate
                 }
             }
             PublicDef.Context.LstCSVHisData.Add(tmp);
+            ret = true;
             return ret;
         }
 
@@ -3583,6 +3585,7 @@ namespace QuickCRMMate
                 }
             }
             PublicDef.Context.LstCSVHisData.Add(tmp);
+            ret = true;
             return ret;
         }
 

@@ -194,6 +194,46 @@ namespace QuickCRMMate
 
         public const int En_PanelMoveToAddObj = 10048;
 
+        public const int En_DataExport = 10049;
+
+        public const int En_DataImport = 10050;
+
+        public const int En_EnabledBtn = 10051;
+
+        /// <summary>
+        /// Other names of the event codes above, as the controls use them.
+        /// </summary>
+        public static class _CtrlEventType
+        {
+            public const int Change_DesignMode = En_DubegCSV;
+            public const int PanelMouseRect = En_MouseDrag;
+            public const int Panel_MouseDown = En_UnSelectControl;
+            public const int SelectedCtrl = En_SelectControl;
+            public const int PageSaveSeting = En_ChangeChildBackColor;
+        }
+
+        public enum TblEventKeys
+        {
+            evnNodeMenuPropertyChanged = En_DubegCSV,
+            evnPanelMouseUp = En_MouseDrag,
+            evnClearSelected = En_UnSelectControl,
+            evnDocumentModified = En_SelectControl,
+            evnPanelMouseDown = En_PanelMoveToAddObj
+        }
+
+        public enum ObjectData { objLine = (int)ObjectType.line }
+        public enum ControlName { RadioButton = (int)ObjectType.radiobutton }
+        public static class _ListViewKind { public const int Panel = (int)ObjectType.panle; }
+
+        /// <summary>Button kinds of the buttons a panel creates (see emEvenFlag).</summary>
+        public static class _BtnEventType
+        {
+            public const int SEARCH_SQL = (int)emEvenFlag.Copy_Clear;
+            public const int SEARCH_SEEK = (int)emEvenFlag.Select_NbyN;
+            public const int BUTTON_LINKPAGE = (int)emEvenFlag.Skip_To_Page;
+        }
+        public static class _PageEventType { public const int BUTTON_LINKPAGE = (int)emEvenFlag.Skip_To_Page; }
+
         #endregion
 
         #region Fields Define
@@ -1117,6 +1157,32 @@ namespace QuickCRMMate
         public const int WM_SELF_DEFINE14 = WM_USER + 14;
 
         public const int WM_SELF_DEFINE15 = WM_USER + 15;// 架電ﾘｸｴｽﾄﾀｲﾏｰ
+
+        public const int USER_MINITEMSELECT = WM_SELF_DEFINE6;
+        public const int USER_MINITEMSELECT2 = WM_SELF_DEFINE7;
+        public const int USER_MAXITEMSELECT = WM_SELF_DEFINE8;
+        public const int USER_DATALIST = WM_SELF_DEFINE15;
+
+        /// <summary>Other names of the messages above, as the controls send them.</summary>
+        public static class WindowsMessage
+        {
+            public const int WM_LBUTTONDOWN = PublicDef.WM_LBUTTONDOWN;
+            public const int WM_LBUTTONUP = PublicDef.WM_LBUTTONUP;
+            public const int WM_MOUSEMOVE = PublicDef.WM_MOUSEMOVE;
+            public const int CW_UPDATEGRID = WM_SELF_DEFINE1;
+            public const int CW_GETDATABASE = WM_SELF_DEFINE2;
+            public const int CW_SHOWPANEL = WM_SELF_DEFINE3;
+            public const int CW_MOVING = WM_SELF_DEFINE6;
+            public const int CW_MOVED = WM_SELF_DEFINE7;
+            public const int CW_SELECTOBJ = WM_SELF_DEFINE8;
+        }
+
+        public static class WndMsg
+        {
+            public const int WM_CUSTOMCTLSELECTED = WM_SELF_DEFINE6;
+            public const int WM_CUSTOMCTLCANCELSELECTED = WM_SELF_DEFINE7;
+            public const int WM_SENDPROPERTY = WM_SELF_DEFINE8;
+        }
 
         #endregion
 

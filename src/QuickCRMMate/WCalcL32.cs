@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace QuickCRMMate
+namespace WBenInput2
 {
     /// <summary>
     /// Calculator tool exports, loaded from a fixed install path. If the DLL or an export is

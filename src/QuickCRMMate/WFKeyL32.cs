@@ -2,7 +2,7 @@ using System;
 
 using System.Runtime.InteropServices;
 
-namespace QuickCRMMate
+namespace WBenInput2
 {
     /// <summary>
     /// Function-key tool exports, loaded from a fixed install path. A missing DLL or export

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace QuickCRMMate
+namespace WBenInput2
 {
     /// <summary>
     /// Keypad tool exports, loaded from a fixed install path. A missing DLL or export surfaces as
