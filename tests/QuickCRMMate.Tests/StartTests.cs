@@ -28,7 +28,7 @@ namespace QuickCRMMate.Tests
             {
                 design.AddInputText();
                 TestUi.Answer(() => design.AddImage(), System.Windows.Forms.DialogResult.Cancel);
-                design.AddRadioButton();
+                TestUi.Answer(() => design.AddRadioButton(), System.Windows.Forms.DialogResult.Cancel);
                 design.AddLabel();
                 design.AddButton(emEvenFlag.PostForm_UpdateCall);
                 design.AddPanel();

@@ -3,7 +3,7 @@ namespace QuickCRMMate.Properties {
 
     /// <summary>
     /// The program's images, embedded from Resources/*.png (the data-navigation buttons _1.._4
-    /// and the move handle). They are blank placeholders.
+    /// and the move handle), drawn as plain placeholders.
     /// </summary>
     internal static class Resources {
 
