@@ -20,6 +20,34 @@ namespace QuickCRMMate.Tests
             return new MainForm();
         }
 
+        /// <summary>Presses and releases a mouse button on the control, as the window system does.</summary>
+        public static void Click(Control c, int x, int y, bool right = false)
+        {
+            IntPtr lparam = (IntPtr)((y << 16) | (x & 0xFFFF));
+            PublicDef.SendMessage(c.Handle, right ? 0x204 : 0x201, (IntPtr)(right ? 2 : 1), lparam);
+            PublicDef.SendMessage(c.Handle, right ? 0x205 : 0x202, IntPtr.Zero, lparam);
+        }
+
+        /// <summary>Hands a key to the form the way the message loop does before dispatching it.</summary>
+        public static void Key(Form form, Keys key)
+        {
+            Message m = Message.Create(form.Handle, 0x100, (IntPtr)key, IntPtr.Zero);
+            form.PreProcessMessage(ref m);
+        }
+
+        public static ToolStripMenuItem MenuItem(ToolStrip menu, string text)
+        {
+            foreach (ToolStripItem item in menu.Items)
+            {
+                ToolStripMenuItem mi = item as ToolStripMenuItem;
+                if (mi == null) continue;
+                if (mi.Text == text || mi.Name == text) return mi;
+                ToolStripMenuItem child = MenuItem(mi.DropDown, text);
+                if (child != null) return child;
+            }
+            return null;
+        }
+
         public static string TempDir()
         {
             string dir = Path.Combine(Path.GetTempPath(), "qcm" + Guid.NewGuid().ToString("N"));
@@ -60,6 +88,9 @@ namespace QuickCRMMate.Tests
         static string AllText(Control c)
         {
             string s = c.Text;
+            // Mono's message box paints its text itself instead of holding it in a control.
+            System.Reflection.FieldInfo message = c.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            if (message != null) s += " " + message.GetValue(c);
             foreach (Control child in c.Controls) s += " " + AllText(child);
             return s;
         }
