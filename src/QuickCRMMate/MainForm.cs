@@ -488,6 +488,7 @@ namespace QuickCRMMate
         {
             using (SetCaption frm = new SetCaption())
             {
+                frm.Caption = PublicDef.Context.DefaMainFormCaption;
                 if (frm.ShowDialog() == DialogResult.OK) Text = PublicDef.Context.DefaMainFormCaption;
             }
         }

@@ -59,7 +59,7 @@ namespace QuickCRMMate.Tests
         /// Runs the action; every modal window it opens is answered with the given result (or
         /// closed) as soon as it shows. Returns the texts shown in those windows.
         /// </summary>
-        public static List<string> Answer(Action action, DialogResult result = DialogResult.OK)
+        public static List<string> Answer(Action action, DialogResult result = DialogResult.OK, Action<Form> fill = null)
         {
             List<string> texts = new List<string>();
             Timer timer = new Timer();
@@ -70,14 +70,31 @@ namespace QuickCRMMate.Tests
                 {
                     if (f is MainForm || !f.Modal) continue;
                     texts.Add(f.Text + ":" + AllText(f));
-                    f.DialogResult = result;
-                    f.Close();
+                    if (fill != null) fill(f);      // the test fills the dialog in and presses its OK
+                    if (f.DialogResult == DialogResult.None) { f.DialogResult = result; f.Close(); }
                 }
             };
             timer.Start();
             try { action(); }
             finally { timer.Stop(); timer.Dispose(); }
             return texts;
+        }
+
+        /// <summary>Presses the dialog's button named or captioned so.</summary>
+        public static void Press(Form f, string button)
+        {
+            foreach (Control c in All(f))
+                if (c is Button && (c.Name == button || c.Text == button)) { ((Button)c).PerformClick(); return; }
+            throw new InvalidOperationException("no button " + button);
+        }
+
+        public static IEnumerable<Control> All(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                yield return child;
+                foreach (Control grandchild in All(child)) yield return grandchild;
+            }
         }
 
         static IEnumerable<Form> ToForms(FormCollection forms)
