@@ -477,6 +477,7 @@ namespace QuickCRMMate
             mNumID.Location = new Point(5, 5);
             mNumID.Width = 120;
             mCatchIDForm.Controls.Add(mNumID);
+            Disposed += delegate { mIsClosing = true; mCatchIDForm.Dispose(); };
             mCatchIDForm.FormClosing += delegate(object s, FormClosingEventArgs e)
             {
                 // Closing only hides the window, so it can be shown again on the next selection.
