@@ -21,7 +21,10 @@ namespace QuickCRMMate.Tests
         public ViewFixture(params emEvenFlag[] buttons) : this(null, buttons) { }
 
         /// <summary>edit may change the saved layout XML before the view opens.</summary>
-        public ViewFixture(System.Action<XmlDocument> edit, params emEvenFlag[] buttons)
+        public ViewFixture(System.Action<XmlDocument> edit, params emEvenFlag[] buttons) : this(edit, null, buttons) { }
+
+        /// <summary>design may add controls to the layout before the buttons.</summary>
+        public ViewFixture(System.Action<XmlDocument> edit, System.Action<MainForm> designAction, params emEvenFlag[] buttons)
         {
             File.WriteAllText(Csv, "氏名,電話,結果\r\n山田太郎,0311112222,\r\n佐藤花子,0622223333,\r\n鈴木一郎,0533334444,\r\n");
             using (MainForm design = TestUi.Start(PublicDef.AppMode.DesignMode, null))
@@ -33,6 +36,7 @@ namespace QuickCRMMate.Tests
                 design.AutoAddObject();
                 TestUi.Click(PublicDef.Context.MainPanel, 500, 300, true);
                 design.AddPanelListView();
+                if (designAction != null) designAction(design);
                 int x = 20;
                 foreach (emEvenFlag kind in buttons)
                 {
@@ -59,6 +63,17 @@ namespace QuickCRMMate.Tests
             return doc.SelectSingleNode("//ShowInfo[UPDATEFIELD='" + field + "']");
         }
 
+        public static XmlElement ButtonNode(XmlDocument doc, emEvenFlag kind)
+        {
+            return (XmlElement)doc.SelectSingleNode("/*/PUBLIC/Button[EVENTTYPE='" + (int)kind + "']");
+        }
+
+        public static void Add(XmlElement parent, string name, string text)
+        {
+            XmlElement e = parent[name] ?? (XmlElement)parent.AppendChild(parent.OwnerDocument.CreateElement(name));
+            e.InnerText = text;
+        }
+
         public ShowInfo Field(string name)
         {
             return TestUi.All(PublicDef.Context.MainPanel).OfType<ShowInfo>().First(s => s.TitleTxt == name);
@@ -67,6 +82,11 @@ namespace QuickCRMMate.Tests
         public Button Button(string text)
         {
             return TestUi.All(PublicDef.Context.MainPanel).OfType<Button>().First(b => b.Text == text);
+        }
+
+        public void ClearFields()
+        {
+            foreach (ShowInfo s in TestUi.All(PublicDef.Context.MainPanel).OfType<ShowInfo>()) s.InputBox.Text = "";
         }
 
         public string[] CsvLines()

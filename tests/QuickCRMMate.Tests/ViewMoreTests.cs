@@ -1,0 +1,203 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using QuickCRMMate;
+using Xunit;
+
+namespace QuickCRMMate.Tests
+{
+    /// <summary>View mode: search, list, export and import, call-back reservations, panels, copying, pen input.</summary>
+    public class ViewMoreTests
+    {
+        /// <summary>検索 finds the customers matching what was typed and shows the first; no match says so.</summary>
+        [Fact]
+        public void SearchShowsFirstMatch()
+        {
+            using (ViewFixture v = new ViewFixture())
+            {
+                v.ClearFields();
+                v.Field("電話").InputBox.Text = "0622";
+                v.Button("検索").PerformClick();
+                Assert.Equal("佐藤花子", v.Field("氏名").InputBox.Text);
+                Assert.Single(PublicDef.Context.LstSearchCSVData);
+                v.ClearFields();
+                v.Field("電話").InputBox.Text = "099";
+                List<string> shown = TestUi.Answer(() => v.Button("検索").PerformClick());
+                Assert.Contains(shown, s => s.Contains(PublicDef.ReSelectRecord));
+            }
+        }
+
+        /// <summary>一覧の表示 opens the customer list; a picked row (1550) is shown after the list closes.</summary>
+        [Fact]
+        public void ListPicksCustomer()
+        {
+            using (ViewFixture v = new ViewFixture())
+            {
+                int rows = 0;
+                TestUi.Answer(() => v.Button("一覧の表示").PerformClick(), DialogResult.Cancel, f =>
+                {
+                    rows = TestUi.All(f).OfType<ListView>().Max(l => l.Items.Count);
+                    // what the list's double-click on the third customer posts
+                    PublicDef.PostMessage(PublicDef.Context.MainFormHandle, 1550, 3, -1);
+                });
+                Assert.Equal(3, rows);
+                Assert.Equal("鈴木一郎", v.Field("氏名").InputBox.Text);
+            }
+        }
+
+        /// <summary>All-data export writes every customer row; the formatted export writes history rows after its leading columns; import appends and saves.</summary>
+        [Fact]
+        public void ExportAndImport()
+        {
+            using (ViewFixture v = new ViewFixture(emEvenFlag.PostForm_UpdateCall))
+            {
+                v.Field("結果").InputBox.Text = "済";
+                v.Button("登録").PerformClick();
+                string all = Path.Combine(v.Dir, "all.csv"), his = Path.Combine(v.Dir, "his.csv"), lst = Path.Combine(v.Dir, "list.csv");
+                TestUi.Answer(() => v.Form.ExportData(null, all));
+                string[] lines = File.ReadAllLines(all);
+                Assert.Equal(4, lines.Length);
+                Assert.StartsWith("\"氏名\",\"電話\",\"結果\",\"DALVITIX_CU_SysID\"", lines[0].TrimStart('\uFEFF'));
+                Assert.StartsWith("\"鈴木一郎\"", lines[3]);
+
+                PublicDef.Context.LstAddOutPutCSVHis_Columns = new System.Collections.ArrayList { "氏名", "結果" };
+                CtrlButton formatted = new CtrlButton(PublicDef.Context.MainPanel, Point.Empty, (int)emEvenFlag.Data_Formatted_Export);
+                TestUi.Answer(() => v.Form.ExportData(formatted, his));
+                lines = File.ReadAllLines(his);
+                Assert.Equal("\"順番\",\"日付情報\",\"ｵﾍﾞﾚｰﾀ名称\",\"氏名\",\"結果\"", lines[0].TrimStart('\uFEFF'));
+                Assert.StartsWith("\"1\",\"" + DateTime.Now.ToString("yyyy-MM-dd"), lines[1]);
+                Assert.EndsWith(",\"山田太郎\",\"済\"", lines[1]);
+
+                // The history list's own CSV (10024, from the CSV出力 button)
+                TestUi.Answer(() => v.Form.ProcOnCtrlEvent(PublicDef.En_OutPutCsvFile_Event, null, new PublicDef.clsTblEventMeno { OutPutCsvFileName = lst }, 0, null));
+                Assert.Contains(File.ReadAllLines(lst), l => l.Contains("山田太郎"));
+
+                string import = Path.Combine(v.Dir, "in.csv");
+                File.WriteAllText(import, "氏名,電話\r\n高橋,011\r\n田中,092\r\n");
+                Assert.Equal(2, v.Form.ImportData(import));
+                Assert.Equal(6, v.CsvLines().Length);
+                Assert.StartsWith("\"田中\",\"092\",\"\",\"5\"", v.CsvLines()[5]);
+                File.WriteAllText(import, "名前,年齢\r\nx,1\r\n");
+                int imported = -1;
+                Assert.NotEmpty(TestUi.Answer(() => imported = v.Form.ImportData(import)));
+                Assert.Equal(0, imported);
+            }
+        }
+
+        /// <summary>A registration with a call-back time is kept, survives a restart, and when due shows that customer once.</summary>
+        [Fact]
+        public void CallBackReservation()
+        {
+            ViewFixture v = new ViewFixture();
+            string time = DateTime.Now.AddHours(1).ToString(PropertyBespeak.BespeakTimeFormat);
+            v.Form.Navigate(PublicDef.DataNavigationClickFlag.next);
+            v.Form.PostData(new PublicDef.clsTblEventMeno { BespeakTime = time }, true);
+            Assert.True(File.Exists(Path.Combine(v.Dir, "画面_Bespeak.XML")));
+            v.Dispose();
+            using (MainForm form = TestUi.Start(PublicDef.AppMode.ViewMode, v.Layout))
+            {
+                Assert.Single(PublicDef.Context.LstBespeak);
+                Assert.Equal(2, PublicDef.Context.LstBespeak[0].CurSysID);
+                form.CheckBespeak(DateTime.Now);
+                Assert.Single(PublicDef.Context.LstBespeak);
+                List<string> shown = TestUi.Answer(() => form.CheckBespeak(DateTime.Now.AddHours(2)));
+                Assert.Contains(shown, s => s.Contains(PublicDef.BeginBespeakHint));
+                Assert.Equal(1, form.CurRowIndex);
+                Assert.Empty(PublicDef.Context.LstBespeak);
+            }
+            using (MainForm form = TestUi.Start(PublicDef.AppMode.ViewMode, v.Layout))
+                Assert.Empty(PublicDef.Context.LstBespeak);
+        }
+
+        /// <summary>A panel-jump button shows and brings forward the panel it names (1538, 1537, then the posted 1539).</summary>
+        [Fact]
+        public void ButtonShowsPanel()
+        {
+            int panelId = 0;
+            Action<MainForm> design = f =>
+            {
+                TestUi.Click(PublicDef.Context.MainPanel, 700, 500, true);
+                panelId = f.AddPanel().ID;
+            };
+            using (ViewFixture v = new ViewFixture(doc => ViewFixture.Add(ViewFixture.ButtonNode(doc, emEvenFlag.Skip_To_Panel), "PANELID", panelId.ToString()), design, emEvenFlag.Skip_To_Panel))
+            {
+                Panel panel = TestUi.All(PublicDef.Context.MainPanel).OfType<Panel>().First(p => p.Location == new Point(700, 500));
+                panel.Visible = false;
+                v.Button("パネルへ移動").PerformClick();
+                Application.DoEvents();
+                Assert.True(panel.Visible);
+                Assert.Equal(0, PublicDef.Context.MainPanel.Controls.GetChildIndex(panel));
+            }
+        }
+
+        /// <summary>内容複写 copies one panel's entries into another (1548); データコピー copies one field's text into another.</summary>
+        [Fact]
+        public void PanelAndFieldCopy()
+        {
+            int source = 0, aim = 0, from = 0, to = 0;
+            Action<MainForm> design = f =>
+            {
+                foreach (int x in new[] { 100, 560 })
+                {
+                    TestUi.Click(PublicDef.Context.MainPanel, x, 650, true);
+                    CtrlPanel p = f.AddPanel();
+                    p.GetControl().Size = new Size(420, 100);
+                    TestUi.Click(PublicDef.Context.MainPanel, x + 10, 660, true);
+                    if (x == 100) from = f.AddShowInfo().ID; else to = f.AddShowInfo().ID;
+                    PublicDef.SendMessage(p.GetControl().Handle, 0x202, IntPtr.Zero, IntPtr.Zero);   // the panel's mouse-up groups it
+                    if (x == 100) source = p.ID; else aim = p.ID;
+                }
+            };
+            Action<XmlDocument> edit = doc =>
+            {
+                XmlElement grid = ViewFixture.ButtonNode(doc, emEvenFlag.Grid_Copy_To_Grid);
+                ViewFixture.Add(grid, "SOURCEPNLID", source.ToString());
+                ViewFixture.Add(grid, "AIMPNLID", aim.ToString());
+                XmlElement copy = ViewFixture.ButtonNode(doc, emEvenFlag.Copy_Clear);
+                ViewFixture.Add(copy, "COPYIDCOUNT", "1");
+                XmlElement items = (XmlElement)copy.AppendChild(doc.CreateElement("COPYITEMS"));
+                ViewFixture.Add(items, "SOURCEID0", from.ToString());
+                ViewFixture.Add(items, "ARMID0", to.ToString());
+            };
+            using (ViewFixture v = new ViewFixture(edit, design, emEvenFlag.Grid_Copy_To_Grid, emEvenFlag.Copy_Clear))
+            {
+                ShowInfo[] boxes = TestUi.All(PublicDef.Context.MainPanel).OfType<ShowInfo>().Where(s => s.Parent.Top == 650).OrderBy(s => s.Parent.Left).ToArray();
+                boxes[0].InputBox.Text = "複写元";
+                v.Button("内容複写").PerformClick();
+                Application.DoEvents();
+                Assert.Equal("複写元", boxes[1].InputBox.Text);
+                boxes[0].InputBox.Text = "コピー";
+                v.Button("データコピー").PerformClick();
+                Assert.Equal("コピー", boxes[1].InputBox.Text);
+            }
+        }
+
+        /// <summary>/R: a field with keypad input opens and hides the PenFEPPro tools without error.</summary>
+        [Fact]
+        public void PenInputOpensWithoutError()
+        {
+            PublicDef.Context.IsHasBenInput = true;
+            try
+            {
+                using (ViewFixture v = new ViewFixture(doc => ViewFixture.FieldNode(doc, "氏名")["BENINPUTTYPE"].InnerText = "テンキー"))
+                {
+                    List<Exception> errors = new List<Exception>();
+                    System.Threading.ThreadExceptionEventHandler onError = (s, e) => errors.Add(e.Exception);
+                    Application.ThreadException += onError;
+                    MaskedTextBox box = v.Field("氏名").InputBox;
+                    TestUi.Click(box, 3, 3);                                    // opens the keypad
+                    box.Text = "12";                                            // hides the calculator
+                    PublicDef.SendMessage(box.Handle, 0x102, (IntPtr)13, IntPtr.Zero);   // Enter hides all four
+                    Application.ThreadException -= onError;
+                    Assert.Empty(errors);
+                    Assert.Equal("12", box.Text);
+                }
+            }
+            finally { PublicDef.Context.IsHasBenInput = false; }
+        }
+    }
+}
