@@ -426,7 +426,6 @@ namespace QuickCRMMate
                 string typename = type[0];
                 mcmChangeType.Items.Add(NewItem(type[1], delegate { ChangeObjectType(typename); }));
             }
-            mcmChangeType.Closed += delegate { mChangeTypeObj = null; };
         }
 
         /// <summary>

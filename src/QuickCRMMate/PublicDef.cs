@@ -107,7 +107,7 @@ namespace QuickCRMMate
         #region Operation Define
 
         /// <summary>
-        /// Operation codes are 10001..10048 and each must stay unique, because handlers tell events
+        /// Operation codes are 10001..10051 and each must stay unique, because handlers tell events
         /// apart by value. A new code takes the next free number.
         /// </summary>
         public const int En_SeekData = 10001;

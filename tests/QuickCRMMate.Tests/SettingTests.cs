@@ -22,6 +22,14 @@ namespace QuickCRMMate.Tests
             ((ToolStripMenuItem)c.ContextMenuStrip.Items[name]).PerformClick();
         }
 
+        /// <summary>Chooses the type in the menu the window opens on 形式変更.</summary>
+        static void PickType(MainForm form, string text)
+        {
+            ContextMenuStrip types = (ContextMenuStrip)typeof(MainForm).GetField("mcmChangeType", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+            Assert.True(types.Visible);
+            types.Items.Cast<ToolStripItem>().First(i => i.Text == text).PerformClick();
+        }
+
         /// <summary>形式変更 replaces a field by the chosen type, keeping its label and field, on the main panel and in a panel.</summary>
         [Fact]
         public void TypeChangeKeepsLabelAndField()
@@ -33,7 +41,7 @@ namespace QuickCRMMate.Tests
                 info.LabelTextStr = "氏名";
                 info.UpdateField = "氏名";
                 Menu(info.GetControl(), "Change");
-                form.ChangeObjectType("Combobox");
+                PickType(form, "コンボボックス");
                 Assert.Equal(new List<string> { "ComboBox" }, StartTests.Kinds(form));
                 XmlNode combo = form.GetXML()["PUBLIC"]["ComboBox"];
                 Assert.Equal("氏名", combo["UPDATEFIELDNAME"].InnerText);
@@ -50,7 +58,7 @@ namespace QuickCRMMate.Tests
                 Control innerControl = panel.GetControl().Controls.Cast<Control>().First(c => !(c is DALVITIX.SelectObj) && !(c is PictureBox));
                 TestUi.Click(innerControl, 2, 2);
                 Menu(innerControl, "Change");
-                form.ChangeObjectType("DateTime");
+                PickType(form, "日付");
                 XmlNode after = form.GetXML()["PUBLIC"]["Panel"];
                 Assert.Null(after.SelectSingleNode(".//ShowInfo"));
                 Assert.Equal("電話", after.SelectSingleNode(".//DateTime/UPDATEFIELD").InnerText);
