@@ -274,25 +274,25 @@ namespace QuickCRMMate
                 foreach (PublicDef.stReadOnlyFields field in PublicDef.Context.AddOutPutCSVFields) header.Add(field.fieldname);
                 foreach (object column in PublicDef.Context.LstAddOutPutCSVHis_Columns)
                     if (!header.Contains(column.ToString().Trim())) header.Add(column.ToString().Trim());
-                for (int i = 0; i < PublicDef.Context.LstCSVHisData.Count; i++)
+                List<PublicDef.stCSV_FieldInfo> his = PublicDef.Context.LstCSVHisData;
+                for (int i = 0; i < his.Count; i++)
                 {
-                    List<PublicDef.stFields> his = PublicDef.Context.LstCSVHisData[i].lstData;
                     List<string> row = new List<string>();
                     row.Add((i + 1).ToString());
-                    row.Add(GetFieldValue(his, "DALVITIX_HY_LastUpdateDate"));
-                    row.Add(GetFieldValue(his, "DALVITIX_HY_LastStaffName"));
+                    row.Add(PubFunction.Context.GetFieldValueInlsHistCSVDataByindex(his, i, "DALVITIX_HY_LastUpdateDate"));
+                    row.Add(PubFunction.Context.GetFieldValueInlsHistCSVDataByindex(his, i, "DALVITIX_HY_LastStaffName"));
                     for (int j = PublicDef.Context.AddOutPutCSVFields.Length; j < header.Count; j++)
-                        row.Add(GetFieldValue(his, header[j]));
+                        row.Add(PubFunction.Context.GetFieldValueInlsHistCSVDataByindex(his, i, header[j]));
                     rows.Add(row);
                 }
             }
             else
             {
                 foreach (PublicDef.stFields field in PublicDef.Context.LstPubFieldInfo) header.Add(field.fieldname);
-                foreach (PublicDef.stCSV_FieldInfo data in PublicDef.Context.LstCSVData)
+                for (int i = 0; i < PublicDef.Context.LstCSVData.Count; i++)
                 {
                     List<string> row = new List<string>();
-                    foreach (string field in header) row.Add(GetFieldValue(data.lstData, field));
+                    foreach (string field in header) row.Add(PubFunction.Context.GetFieldValueInlstCSVDataByindex(i, field));
                     rows.Add(row);
                 }
             }
@@ -312,14 +312,6 @@ namespace QuickCRMMate
             }
             PublicDef.Context.HintMessage(PublicDef.OutputCSVSuccess);
             return true;
-        }
-
-        private static string GetFieldValue(List<PublicDef.stFields> _row, string _fieldname)
-        {
-            if (_row != null)
-                foreach (PublicDef.stFields field in _row)
-                    if (field.fieldname.Trim().ToLower() == _fieldname.Trim().ToLower()) return field.fieldvalue;
-            return "";
         }
 
         private static string ToCSVLine(List<string> _values)

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
-using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 using DALVITIX;
@@ -593,24 +592,13 @@ namespace QuickCRMMate
         /// </summary>
         private void AddChild(object _ctrl)
         {
-            PublicDef.Context.MaxID += 1;
             mChilds.Add(_ctrl);
-            CtrlEvent ctrlevent = new CtrlEvent(ProcOnCtrlEvent);
-            EventHandler deleteing = new EventHandler(ProcChildDeleteing);
-            if (_ctrl is CtrlLabelUsua) { ((CtrlLabelUsua)_ctrl).ID = PublicDef.Context.MaxID; ((CtrlLabelUsua)_ctrl).OnCtrlEvent += ctrlevent; ((CtrlLabelUsua)_ctrl).OnDeleteing += deleteing; }
-            else if (_ctrl is CtrlInputText) { ((CtrlInputText)_ctrl).ID = PublicDef.Context.MaxID; ((CtrlInputText)_ctrl).OnCtrlEvent += ctrlevent; ((CtrlInputText)_ctrl).OnDeleteing += deleteing; }
-            else if (_ctrl is CtrlShowInfo) { ((CtrlShowInfo)_ctrl).ID = PublicDef.Context.MaxID; ((CtrlShowInfo)_ctrl).OnCtrlEvent += ctrlevent; ((CtrlShowInfo)_ctrl).OnDeleteing += deleteing; }
-            else if (_ctrl is CtrlDateTime) { ((CtrlDateTime)_ctrl).ID = PublicDef.Context.MaxID; ((CtrlDateTime)_ctrl).OnCtrlEvent += ctrlevent; ((CtrlDateTime)_ctrl).OnDeleteing += deleteing; }
-            else if (_ctrl is CtrlComboBox) { ((CtrlComboBox)_ctrl).ID = PublicDef.Context.MaxID; ((CtrlComboBox)_ctrl).OnCtrlEvent += ctrlevent; ((CtrlComboBox)_ctrl).OnDeleteing += deleteing; }
-            else if (_ctrl is CtrlPanel_RadioButton) { ((CtrlPanel_RadioButton)_ctrl).ID = PublicDef.Context.MaxID; ((CtrlPanel_RadioButton)_ctrl).OnCtrlEvent += ctrlevent; ((CtrlPanel_RadioButton)_ctrl).OnDeleteing += deleteing; }
-            else if (_ctrl is CtrlButton) { ((CtrlButton)_ctrl).ID = PublicDef.Context.MaxID; ((CtrlButton)_ctrl).OnCtrlEvent += ctrlevent; ((CtrlButton)_ctrl).OnDeleteing += deleteing; }
-            else if (_ctrl is CtrlImage) { ((CtrlImage)_ctrl).ID = PublicDef.Context.MaxID; ((CtrlImage)_ctrl).OnCtrlEvent += ctrlevent; ((CtrlImage)_ctrl).OnDeleteing += deleteing; }
-            else if (_ctrl is CtrlLine) { ((CtrlLine)_ctrl).ID = PublicDef.Context.MaxID; ((CtrlLine)_ctrl).OnCtrlEvent += ctrlevent; ((CtrlLine)_ctrl).OnDeleteing += deleteing; }
-            else if (_ctrl is CtrlPanel) { ((CtrlPanel)_ctrl).ID = PublicDef.Context.MaxID; ((CtrlPanel)_ctrl).OnCtrlEvent += ctrlevent; ((CtrlPanel)_ctrl).OnDeleteing += deleteing; }
-            else if (_ctrl is CtrlPanel_Top) { ((CtrlPanel_Top)_ctrl).ID = PublicDef.Context.MaxID; ((CtrlPanel_Top)_ctrl).OnCtrlEvent += ctrlevent; ((CtrlPanel_Top)_ctrl).OnDeleteing += deleteing; }
-            else if (_ctrl is CtrlPanel_Bottom) { ((CtrlPanel_Bottom)_ctrl).ID = PublicDef.Context.MaxID; ((CtrlPanel_Bottom)_ctrl).OnCtrlEvent += ctrlevent; ((CtrlPanel_Bottom)_ctrl).OnDeleteing += deleteing; }
-            else if (_ctrl is CtrlPanel_ListView) { ((CtrlPanel_ListView)_ctrl).ID = PublicDef.Context.MaxID; ((CtrlPanel_ListView)_ctrl).OnCtrlEvent += ctrlevent; ((CtrlPanel_ListView)_ctrl).OnDeleteing += deleteing; }
-            else if (_ctrl is CtrlShowNowTime) { ((CtrlShowNowTime)_ctrl).ID = PublicDef.Context.MaxID; ((CtrlShowNowTime)_ctrl).OnCtrlEvent += ctrlevent; ((CtrlShowNowTime)_ctrl).OnDeleteing += deleteing; }
+            // A new control has no children yet, so RemakeID just gives it the next MaxID.
+            ICtrlSelect select = (ICtrlSelect)_ctrl;
+            select.RemakeID();
+            select.OnCtrlEvent += new CtrlEvent(ProcOnCtrlEvent);
+            // Each control class declares OnDeleteing itself; no interface carries it.
+            _ctrl.GetType().GetEvent("OnDeleteing").AddEventHandler(_ctrl, new EventHandler(ProcChildDeleteing));
             IDBOperater dbope = _ctrl as IDBOperater;
             if (dbope != null && mTableList != null) dbope.GetTableList(mTableList);
         }
