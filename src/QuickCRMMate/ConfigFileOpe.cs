@@ -126,8 +126,7 @@ namespace QuickCRMMate
             }
 
             // The search fields are saved one RECORDINDEXn group per entry with name, value and
-            // sign. ReadPublicConfig never restores SEEK_COLUMNSCOUNT, so this list does not come
-            // back through that method.
+            // sign; ReadPublicConfig reads them back the same way.
             if (PublicDef.Context.LstSeek_Columns != null && PublicDef.Context.LstSeek_Columns.Count > 0)
             {
                 newxmlop.AddChildNode(newactflownode, "SEEK_COLUMNSCOUNT", PublicDef.Context.LstSeek_Columns.Count.ToString());
@@ -208,7 +207,7 @@ namespace QuickCRMMate
                 // The narrowed name in strConfigFile is not used. The file is opened and recorded
                 // under the name exactly as passed.
                 string strConfigFile = Strings.StrConv(_ConfigFile, VbStrConv.Narrow, 0);
-                XMLOperate.Context.OpenXMLFile(_ConfigFile);
+                if (!XMLOperate.Context.OpenXMLFile(_ConfigFile)) throw new IOException(_ConfigFile);
                 // StartXMLFile must be set before ReadXMLlstBespeak runs, because that call
                 // derives the "_Bespeak.XML" path from it.
                 PublicDef.Context.StartXMLFile = _ConfigFile;
@@ -320,6 +319,25 @@ namespace QuickCRMMate
                                 string str1 = XMLOperate.Context.ReadText(hischildnode["FIELDNAME" + i.ToString()]);
                                 PublicDef.Context.LstBespeak_Columns.Add(str1);
                             }
+                        }
+
+                        PublicDef.Context.LstSeek_Columns = new List<PublicDef.stSeekFields>();
+                        int seekcount = XMLOperate.Context.ReadValue(tempnode["SEEK_COLUMNSCOUNT"]);
+                        for (int i = 0; i < seekcount; i++)
+                        {
+                            XmlNode seekchildnode = tempnode["SEEKFIELDSINFO"];
+                            if (seekchildnode == null) break;
+                            seekchildnode = seekchildnode["RECORDINDEX" + i.ToString()];
+                            PublicDef.stSeekFields st;
+                            st.fieldname = XMLOperate.Context.ReadText(seekchildnode["FIELDNAME"]);
+                            st.fieldvalue = XMLOperate.Context.ReadText(seekchildnode["FIELDVALUE"]);
+                            st.sign = XMLOperate.Context.ReadText(seekchildnode["SIGN"]);
+                            PublicDef.Context.LstSeek_Columns.Add(st);
+                        }
+
+                        if (tempnode["CUSTOMERCOLOR"] != null)
+                        {
+                            foreach (XmlNode colornode in tempnode["CUSTOMERCOLOR"]) PublicDef.Context.AddCutomerColor(XMLOperate.Context.ReadColor(colornode));
                         }
 
                         PublicDef.Context.LstCallResultBColor = new List<PublicDef.stCallResult>();

@@ -224,6 +224,16 @@ namespace QuickCRMMate
             PublicDef.Context.LstPubFieldInfo.Clear();
             PublicDef.Context.LstBespeak.Clear();
             PublicDef.Context.StartXMLFile = "";
+            // The layout's own settings go back to those of a start with no file.
+            PublicDef.Context.CSVFile = "";
+            PublicDef.Context.DefaMainFormCaption = "QuickCRM/Mate";
+            PublicDef.Context.MainFormSizeStr = PublicDef.MainFormSize.W800H600.ToString();
+            PublicDef.Context.LstHis_Columns = new ArrayList();
+            PublicDef.Context.LstHis_ColumnsEx = new ArrayList();
+            PublicDef.Context.LstBespeak_Columns = new ArrayList();
+            PublicDef.Context.LstAddOutPutCSVHis_Columns = new ArrayList();
+            PublicDef.Context.LstSeek_Columns = new List<PublicDef.stSeekFields>();
+            PublicDef.Context.LstCallResultBColor = new List<PublicDef.stCallResult>();
             mTableList = null;
             mCurRowIndex = -1;
         }
@@ -264,6 +274,8 @@ namespace QuickCRMMate
             if (!AskSave()) return;
             ClearLayout();
             Text = PublicDef.Context.DefaMainFormCaption;
+            WindowState = FormWindowState.Normal;
+            Size = new Size(1024, 768);
         }
 
         private void mnuOpen_Click(object sender, EventArgs e)
@@ -466,6 +478,7 @@ namespace QuickCRMMate
             mCatchIDForm.Text = "ID";
             mCatchIDForm.FormBorderStyle = FormBorderStyle.FixedToolWindow;
             mCatchIDForm.ShowInTaskbar = false;
+            mCatchIDForm.Owner = this;
             mCatchIDForm.StartPosition = FormStartPosition.Manual;
             mCatchIDForm.Location = new Point(Right - 160, Top + 60);
             mCatchIDForm.ClientSize = new Size(130, 32);
@@ -542,7 +555,9 @@ namespace QuickCRMMate
                 if (child is CtrlPanel_Top) topheight = Math.Max(topheight, ((CtrlPanel_Top)child).GetControl().Bottom);
                 if (child is CtrlPanel_Bottom) bottomheight = Math.Max(bottomheight, ((CtrlPanel_Bottom)child).GetControl().Height);
             }
+            int first = mChilds.Count;
             PubFunction.Context.AutoAddObject(mMainPanel, this, ref mChilds, topheight, bottomheight);
+            for (int i = first; i < mChilds.Count; i++) ((ICtrlSelect)mChilds[i]).RemakeID();
             dispFieldSInfo();
         }
 
@@ -823,6 +838,7 @@ namespace QuickCRMMate
                 DownCtrlEvent(PublicDef.En_UnSelectControl, null, 0, this);
             cur.SelectCtrl(true);
             PubFunction.Context.ProcMoveOpe_Event_Select(mCatchIDForm, mNumID, this);
+            Focus();     // the ID window only shows the ID; the keys stay with the main window
         }
 
         /// <summary>

@@ -31,10 +31,27 @@ namespace QuickCRMMate.Tests
                 TestUi.MenuItem(form.MainMenuStrip, "表示モードへ切替");   // the menu exists in design mode
                 form.SaveLayout(file);
                 Assert.Equal(file, PublicDef.Context.StartXMLFile);
+                PublicDef.Context.CSVFile = "c.csv";
+                PublicDef.Context.DefaMainFormCaption = "受付";
+                PublicDef.Context.LstSeek_Columns.Add(new PublicDef.stSeekFields { fieldname = "氏名", sign = "=" });
                 List<string> asked = TestUi.Answer(() => TestUi.MenuItem(form.MainMenuStrip, "新規作成").PerformClick(), DialogResult.No);
                 Assert.Contains(PublicDef.MainFrm_NewFileSaveNow, asked[0]);
                 Assert.Empty(StartTests.Kinds(form));
                 Assert.Equal(0, PublicDef.Context.MaxID);
+                // 新規作成 is a layout as at a start with no file.
+                XmlNode fresh = form.GetXML()["PUBLIC"];
+                Assert.Equal("", fresh["CSVFILE"].InnerText);
+                Assert.Equal("QuickCRM/Mate", fresh["MAINFORMCAPTION"].InnerText);
+                Assert.Null(fresh["SEEK_COLUMNSCOUNT"]);
+
+                // A file that is not a layout is refused and not taken as the layout's file.
+                string csv = Path.Combine(TestUi.TempDir(), "x.csv");
+                File.WriteAllText(csv, "氏名\r\n");
+                form.OpenLayout(file);
+                List<string> shown = TestUi.Answer(() => form.OpenLayout(csv));
+                Assert.Contains(shown, t => t.Contains("業務設定ﾌｧｲﾙが見つかりません｡"));
+                Assert.Equal("", PublicDef.Context.StartXMLFile);
+                Assert.Empty(StartTests.Kinds(form));
             }
             using (MainForm form = Design())
             {

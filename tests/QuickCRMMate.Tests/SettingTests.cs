@@ -109,6 +109,9 @@ namespace QuickCRMMate.Tests
                 List<string> fields = pub.SelectNodes("ShowInfo/UPDATEFIELD").Cast<XmlNode>().Select(n => n.InnerText).ToList();
                 Assert.Equal(new List<string> { "氏名", "電話", "住所" }, fields);
                 Assert.True(pub.SelectNodes("ShowInfo/TOP").Cast<XmlNode>().All(n => int.Parse(n.InnerText) >= headerBottom));
+                List<string> ids = pub.SelectNodes("ShowInfo/ID").Cast<XmlNode>().Select(n => n.InnerText).ToList();
+                Assert.Equal(3, ids.Distinct().Count());
+                Assert.DoesNotContain("0", ids);
             }
         }
 
@@ -137,8 +140,23 @@ namespace QuickCRMMate.Tests
                     TestUi.Press(f, "btnOK");
                 });
                 Assert.Single(PublicDef.Context.LstBespeak_Columns);
-                List<string> shown = TestUi.Answer(() => TestUi.MenuItem(form.MainMenuStrip, "検索項目...").PerformClick(), DialogResult.Cancel, f => TestUi.Press(f, "btnOK"));
-                Assert.Single(shown);
+                TestUi.Answer(() => TestUi.MenuItem(form.MainMenuStrip, "検索項目...").PerformClick(), DialogResult.Cancel, f =>
+                {
+                    TestUi.All(f).OfType<DataGridView>().First().Rows[1].Cells["col3"].Value = "部分一致";
+                    TestUi.Press(f, "btnOK");
+                });
+                string[] expected = { "氏名 =", "電話 部分一致" };
+                Assert.Equal(expected, PublicDef.Context.LstSeek_Columns.Select(c => c.fieldname + " " + c.sign));
+                // The search columns and the colour dialog's custom colours come back from the saved layout.
+                string file = Path.Combine(TestUi.TempDir(), "s.xml");
+                form.SaveLayout(file);
+                XmlDocument doc = new XmlDocument();
+                doc.Load(file);
+                doc.SelectSingleNode("//CUSTOMERCOLOR").AppendChild(doc.CreateElement("COLOR")).InnerText = ColorTranslator.ToWin32(Color.FromArgb(1, 2, 3)).ToString();
+                doc.Save(file);
+                form.OpenLayout(file);
+                Assert.Equal(expected, PublicDef.Context.LstSeek_Columns.Select(c => c.fieldname + " " + c.sign));
+                Assert.Contains(Color.FromArgb(1, 2, 3).ToArgb(), PublicDef.Context.GetCustomerColors().Select(c => c.ToArgb()));
             }
         }
 
@@ -151,6 +169,7 @@ namespace QuickCRMMate.Tests
                 CtrlShowInfo info = form.AddShowInfo();
                 form.Show();
                 TestUi.Click(info.GetControl(), 2, 2);
+                Assert.True(form.ContainsFocus);      // the keys stay with the main window
                 Form idForm = Application.OpenForms.Cast<Form>().First(f => f.Text == "ID");
                 Assert.True(idForm.Visible);
                 Assert.Equal(info.ID, (int)TestUi.All(idForm).OfType<NumericUpDown>().First().Value);
