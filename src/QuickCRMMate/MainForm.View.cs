@@ -28,13 +28,13 @@ namespace QuickCRMMate
             DownCtrlEvent(PublicDef.En_CheckBtnCreate, new PublicDef.clsTblEventMeno(), 0, this);
             mlstPostButton.Clear();
             DownCtrlEvent(PublicDef.En_ReqCallResultBtnLst, new PublicDef.clsTblEventMeno(), 0, this);
+            mSearchCount = PublicDef.Context.LstCSVData.Count;
             ShowRecord(0);
-            DownCtrlEvent(PublicDef.En_NotifySearchCount, null, PublicDef.Context.LstCSVData.Count, this);
             mBespeakTimer.Start();
         }
 
         /// <summary>
-        /// 指定行の顧客を全コントロールに表示する
+        /// 指定行の顧客を全コントロールに表示する。件数表示は表示で消えるので、最後の件数を送り直す
         /// </summary>
         internal void ShowRecord(int _rowindex)
         {
@@ -50,6 +50,7 @@ namespace QuickCRMMate
                 IDBOperater dbope = child as IDBOperater;
                 if (dbope != null) dbope.DisplayData(item);
             }
+            DownCtrlEvent(PublicDef.En_NotifySearchCount, null, mSearchCount, this);
         }
 
         /// <summary>
@@ -125,7 +126,9 @@ namespace QuickCRMMate
         internal bool PostData(PublicDef.clsTblEventMeno _memo, bool _ispost)
         {
             if (_memo == null || PublicDef.Context.LstPubFieldInfo.Count == 0) return false;
-            if (_memo.BeforePost == 1 && MessageBox.Show(PublicDef.Before_Post_Info, PublicDef.Public_HintMsgHeader, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+            // A call-result button asks with its own text: 「不在でよろしいですか？」
+            string question = _memo.IsCallResultEvent ? _memo.BtnClkHintMsg + PublicDef.Before_Post_Info2 : PublicDef.Before_Post_Info;
+            if (_memo.BeforePost == 1 && PublicDef.Context.QuestionMessage(question) != DialogResult.Yes)
                 return false;
             List<UpdateDataItem> items = GetUpdateDataItems();
             if (!PubFunction.Context.CheckObjectMustInput(items)) return false;
@@ -171,8 +174,8 @@ namespace QuickCRMMate
             if (!string.IsNullOrEmpty(_memo.BespeakTime)) AddBespeak(sysid, _memo.BespeakTime, _memo.IsAfterPostShowBespeak);
             if (_memo.AfterPost == 1) PublicDef.Context.HintMessage(PublicDef.Operation_Sucess);
             DownCtrlEvent(PublicDef.En_EnabledBtn, null, 0, this);
+            mSearchCount = PublicDef.Context.LstCSVData.Count;
             ShowRecord(_memo.NextRecord ? mCurRowIndex + 1 : mCurRowIndex);
-            DownCtrlEvent(PublicDef.En_NotifySearchCount, null, PublicDef.Context.LstCSVData.Count, this);
             return true;
         }
 
@@ -224,6 +227,7 @@ namespace QuickCRMMate
                 if (!string.IsNullOrEmpty(item.TextStr) && item.TextStr.Trim() != "") items.Add(item);
             PublicDef.Context.LstSearchCSVData = PubFunction.Context.GetSearchData(items);
             int count = PublicDef.Context.LstSearchCSVData.Count;
+            mSearchCount = count;
             DownCtrlEvent(PublicDef.En_NotifySearchCount, null, count, this);
             if (count == 0)
             {
@@ -271,18 +275,27 @@ namespace QuickCRMMate
             List<List<string>> rows = new List<List<string>>();
             if (_sender != null && _sender.Button_eventtype == (int)emEvenFlag.Data_Formatted_Export)
             {
-                foreach (PublicDef.stReadOnlyFields field in PublicDef.Context.AddOutPutCSVFields) header.Add(field.fieldname);
+                // The columns chosen in 履歴CSV出力の項目, in their order, then the call history's own
+                // fields. fields holds the history field each column reads (null: the row number).
+                List<string> fields = new List<string>();
                 foreach (object column in PublicDef.Context.LstAddOutPutCSVHis_Columns)
-                    if (!header.Contains(column.ToString().Trim())) header.Add(column.ToString().Trim());
+                {
+                    string name = column.ToString().Trim();
+                    header.Add(name);
+                    fields.Add(name == "順番" ? null : name == "日付情報" ? "DALVITIX_HY_LastUpdateDate" : name == "ｵﾍﾞﾚｰﾀ名称" ? "DALVITIX_HY_LastStaffName" : name);
+                }
+                foreach (PublicDef.stFields field in PublicDef.Context.LstHisPubFieldInfo)
+                {
+                    if (PubFunction.Context.IsExistCallHistoryCSVSysField(field.fieldname)) continue;
+                    header.Add(field.fieldname);
+                    fields.Add(field.fieldname);
+                }
                 List<PublicDef.stCSV_FieldInfo> his = PublicDef.Context.LstCSVHisData;
                 for (int i = 0; i < his.Count; i++)
                 {
                     List<string> row = new List<string>();
-                    row.Add((i + 1).ToString());
-                    row.Add(PubFunction.Context.GetFieldValueInlsHistCSVDataByindex(his, i, "DALVITIX_HY_LastUpdateDate"));
-                    row.Add(PubFunction.Context.GetFieldValueInlsHistCSVDataByindex(his, i, "DALVITIX_HY_LastStaffName"));
-                    for (int j = PublicDef.Context.AddOutPutCSVFields.Length; j < header.Count; j++)
-                        row.Add(PubFunction.Context.GetFieldValueInlsHistCSVDataByindex(his, i, header[j]));
+                    foreach (string field in fields)
+                        row.Add(field == null ? (i + 1).ToString() : PubFunction.Context.GetFieldValueInlsHistCSVDataByindex(his, i, field));
                     rows.Add(row);
                 }
             }
@@ -373,8 +386,8 @@ namespace QuickCRMMate
             }
             if (count > 0 && PubFunction.Context.SaveCSV())
             {
+                mSearchCount = PublicDef.Context.LstCSVData.Count;
                 ShowRecord(mCurRowIndex);
-                DownCtrlEvent(PublicDef.En_NotifySearchCount, null, PublicDef.Context.LstCSVData.Count, this);
             }
             return count;
         }

@@ -22,6 +22,7 @@ namespace QuickCRMMate
         private Point mClickPoint = new Point(0, 0);
         private GetTableList mTableList;
         private int mCurRowIndex = -1;
+        private int mSearchCount = 0;     // 件数表示に最後に送った件数（顧客数、または検索で見つかった数）
         private bool mIsClosing = false;
         private BaseForm mCatchIDForm;
         private NumericUpDown mNumID;

@@ -13,17 +13,18 @@ namespace QuickCRMMate.Tests
     /// <summary>View mode: search, list, export and import, call-back reservations, panels, copying, pen input.</summary>
     public class ViewMoreTests
     {
-        /// <summary>検索 finds the customers matching what was typed and shows the first; no match says so.</summary>
+        /// <summary>検索 finds the customers matching what was typed, shows the first and their count; no match says so.</summary>
         [Fact]
         public void SearchShowsFirstMatch()
         {
             using (ViewFixture v = new ViewFixture())
             {
                 v.ClearFields();
-                v.Field("電話").InputBox.Text = "0622";
+                v.Field("電話").InputBox.Text = "33";
                 v.Button("検索").PerformClick();
                 Assert.Equal("佐藤花子", v.Field("氏名").InputBox.Text);
-                Assert.Single(PublicDef.Context.LstSearchCSVData);
+                Assert.Equal(2, PublicDef.Context.LstSearchCSVData.Count);
+                Assert.Equal("2", v.Field("レコード").InputBox.Text);
                 v.ClearFields();
                 v.Field("電話").InputBox.Text = "099";
                 List<string> shown = TestUi.Answer(() => v.Button("検索").PerformClick());
@@ -49,28 +50,41 @@ namespace QuickCRMMate.Tests
             }
         }
 
-        /// <summary>All-data export writes every customer row; the formatted export writes history rows after its leading columns; import appends and saves.</summary>
+        /// <summary>Answers the file dialog a job opens with the given file.</summary>
+        static Action<Form> FileName(string file)
+        {
+            return f =>
+            {
+                // Mono's file dialog: the file-type box holds the filter, the file-name box is empty.
+                ComboBox name = TestUi.All(f).OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.Text == "");
+                if (name == null) return;                                   // the message after the job
+                name.Text = file;
+                TestUi.All(f).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+            };
+        }
+
+        /// <summary>全データ出力 writes every customer row; 履歴の書式出力 writes the chosen leading columns and the history fields; データ取込 appends and saves.</summary>
         [Fact]
         public void ExportAndImport()
         {
-            using (ViewFixture v = new ViewFixture(emEvenFlag.PostForm_UpdateCall))
+            // 履歴CSV出力の項目 with two of its three names chosen
+            Action<MainForm> design = f => PublicDef.Context.LstAddOutPutCSVHis_Columns = new System.Collections.ArrayList { "順番", "日付情報" };
+            using (ViewFixture v = new ViewFixture(null, design, emEvenFlag.PostForm_UpdateCall, emEvenFlag.Data_Export_All, emEvenFlag.Data_Formatted_Export, emEvenFlag.Data_Import_All))
             {
                 v.Field("結果").InputBox.Text = "済";
                 v.Button("登録").PerformClick();
                 string all = Path.Combine(v.Dir, "all.csv"), his = Path.Combine(v.Dir, "his.csv"), lst = Path.Combine(v.Dir, "list.csv");
-                TestUi.Answer(() => v.Form.ExportData(null, all));
+                TestUi.Answer(() => v.Button("全データ出力").PerformClick(), DialogResult.OK, FileName(all));
                 string[] lines = File.ReadAllLines(all);
                 Assert.Equal(4, lines.Length);
                 Assert.StartsWith("\"氏名\",\"電話\",\"結果\",\"DALVITIX_CU_SysID\"", lines[0].TrimStart('\uFEFF'));
                 Assert.StartsWith("\"鈴木一郎\"", lines[3]);
 
-                PublicDef.Context.LstAddOutPutCSVHis_Columns = new System.Collections.ArrayList { "氏名", "結果" };
-                CtrlButton formatted = new CtrlButton(PublicDef.Context.MainPanel, Point.Empty, (int)emEvenFlag.Data_Formatted_Export);
-                TestUi.Answer(() => v.Form.ExportData(formatted, his));
+                TestUi.Answer(() => v.Button("履歴の書式出力").PerformClick(), DialogResult.OK, FileName(his));
                 lines = File.ReadAllLines(his);
-                Assert.Equal("\"順番\",\"日付情報\",\"ｵﾍﾞﾚｰﾀ名称\",\"氏名\",\"結果\"", lines[0].TrimStart('\uFEFF'));
-                Assert.StartsWith("\"1\",\"" + DateTime.Now.ToString("yyyy-MM-dd"), lines[1]);
-                Assert.EndsWith(",\"山田太郎\",\"済\"", lines[1]);
+                Assert.Equal("\"順番\",\"日付情報\",\"氏名\",\"電話\",\"結果\"", lines[0].TrimStart('\uFEFF'));
+                string written = PubFunction.Context.GetFieldValueInlsHistCSVDataByindex(PublicDef.Context.LstCSVHisData, 0, "DALVITIX_HY_LastUpdateDate");
+                Assert.Equal("\"1\",\"" + written + "\",\"山田太郎\",\"0311112222\",\"済\"", lines[1]);
 
                 // The history list's own CSV (10024, from the CSV出力 button)
                 TestUi.Answer(() => v.Form.ProcOnCtrlEvent(PublicDef.En_OutPutCsvFile_Event, null, new PublicDef.clsTblEventMeno { OutPutCsvFileName = lst }, 0, null));
@@ -78,13 +92,13 @@ namespace QuickCRMMate.Tests
 
                 string import = Path.Combine(v.Dir, "in.csv");
                 File.WriteAllText(import, "氏名,電話\r\n高橋,011\r\n田中,092\r\n");
-                Assert.Equal(2, v.Form.ImportData(import));
+                TestUi.Answer(() => v.Button("データ取込").PerformClick(), DialogResult.OK, FileName(import));
                 Assert.Equal(6, v.CsvLines().Length);
                 Assert.StartsWith("\"田中\",\"092\",\"\",\"5\"", v.CsvLines()[5]);
                 File.WriteAllText(import, "名前,年齢\r\nx,1\r\n");
-                int imported = -1;
-                Assert.NotEmpty(TestUi.Answer(() => imported = v.Form.ImportData(import)));
-                Assert.Equal(0, imported);
+                List<string> shown = TestUi.Answer(() => v.Button("データ取込").PerformClick(), DialogResult.OK, FileName(import));
+                Assert.Contains(shown, t => t.Contains(PublicDef.Input_Error));
+                Assert.Equal(6, v.CsvLines().Length);
             }
         }
 

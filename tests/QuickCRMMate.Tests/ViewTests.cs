@@ -31,7 +31,7 @@ namespace QuickCRMMate.Tests
             }
         }
 
-        /// <summary>The navigation buttons move through the list and stop at both ends.</summary>
+        /// <summary>The navigation buttons move through the list and stop at both ends; the record count stays shown.</summary>
         [Fact]
         public void NavigationStopsAtTheEnds()
         {
@@ -47,6 +47,7 @@ namespace QuickCRMMate.Tests
                 Press(buttons[2]);
                 Assert.Equal("鈴木一郎", v.Field("氏名").InputBox.Text);
                 Assert.Equal(2, v.Form.CurRowIndex);
+                Assert.Equal("3", v.Field("レコード").InputBox.Text);
                 Press(buttons[0]);
                 Assert.Equal(0, v.Form.CurRowIndex);
             }
@@ -70,6 +71,25 @@ namespace QuickCRMMate.Tests
                 // A double-click on a history row shows that row's customer.
                 v.Form.ProcOnCtrlEvent(PublicDef.En_lvDoubleClkSelectIndex, null, new PublicDef.clsTblEventMeno { InBoundMasterTblSysID = 3 }, 0, list);
                 Assert.Equal("鈴木一郎", v.Field("氏名").InputBox.Text);
+            }
+        }
+
+        /// <summary>With 登録前確認 set, a call-result button asks with its own text, 登録 with the plain question; No registers nothing.</summary>
+        [Fact]
+        public void QuestionBeforeRegistering()
+        {
+            Action<XmlDocument> ask = doc =>
+            {
+                foreach (XmlElement button in doc.SelectNodes("/*/PUBLIC/Button")) button["BEFOREPOST"].InnerText = "1";
+            };
+            using (ViewFixture v = new ViewFixture(ask, emEvenFlag.PostForm_UpdateCall_bespeak, emEvenFlag.PostForm_UpdateCall))
+            {
+                string[] before = v.CsvLines();
+                List<string> shown = TestUi.Answer(() => Press(v.Button("通話結果")), DialogResult.No);
+                Assert.Contains(shown, s => s.Contains("通話結果" + PublicDef.Before_Post_Info2));
+                shown = TestUi.Answer(() => Press(v.Button("登録")), DialogResult.No);
+                Assert.Contains(shown, s => s.Contains(PublicDef.Before_Post_Info));
+                Assert.Equal(before, v.CsvLines());
             }
         }
 
