@@ -22,12 +22,6 @@ namespace QuickCRMMate
             PubFunction.Context.GetCallHistoryDataFromCSVFile(PublicDef.Context.CSVFile);
             SetTableList();
             DownCtrlEvent(PublicDef.En_MainFormSetInfo, null, 0, this);
-            PublicDef.Context.IsCreateBtnClear = false;
-            PublicDef.Context.IsCreateBtnBespeak = false;
-            PublicDef.Context.IsCreateLVHis = false;
-            DownCtrlEvent(PublicDef.En_CheckBtnCreate, new PublicDef.clsTblEventMeno(), 0, this);
-            mlstPostButton.Clear();
-            DownCtrlEvent(PublicDef.En_ReqCallResultBtnLst, new PublicDef.clsTblEventMeno(), 0, this);
             mSearchCount = PublicDef.Context.LstCSVData.Count;
             ShowRecord(0);
             mBespeakTimer.Start();

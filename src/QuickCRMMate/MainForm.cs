@@ -27,11 +27,17 @@ namespace QuickCRMMate
         private BaseForm mCatchIDForm;
         private NumericUpDown mNumID;
         private Timer mBespeakTimer;
-        private List<object> mlstDragSelect = new List<object>();
-        private List<object> mlstPostButton = new List<object>();
         private Point mDragStart;
         private Rectangle mDragRect = Rectangle.Empty;
         private bool mIsDragging = false;
+        private MenuStrip mMenu;
+        private ToolStripMenuItem mnuMode;
+        private List<ToolStripItem> mlstDesignMenu = new List<ToolStripItem>();
+        private ContextMenuStrip mcmAdd;
+        private ContextMenuStrip mcmChangeType;
+        private object mChangeTypeObj;
+        private int mChangeTypeObjType;
+        private CtrlPanel mChangeTypeParent;
         #endregion
 
         #region コンストラクタ
@@ -210,12 +216,9 @@ namespace QuickCRMMate
             {
                 CtrlBase ctrl = child as CtrlBase;
                 if (ctrl != null) ctrl.Dispose();
-                IBaseControl basectrl = child as IBaseControl;
-                if (basectrl != null) basectrl.Dispose();
             }
             mChilds.Clear();
             lstCopyObject.Clear();
-            mlstPostButton.Clear();
             PublicDef.Context.MaxID = 0;
             PublicDef.Context.CurCtrlSelect = null;
             PublicDef.Context.CanPastePanel = null;
@@ -344,15 +347,6 @@ namespace QuickCRMMate
         #endregion
 
         #region デザインメニュー
-        private MenuStrip mMenu;
-        private ToolStripMenuItem mnuMode;
-        private List<ToolStripItem> mlstDesignMenu = new List<ToolStripItem>();
-        private ContextMenuStrip mcmAdd;
-        private ContextMenuStrip mcmChangeType;
-        private object mChangeTypeObj;
-        private int mChangeTypeObjType;
-        private CtrlPanel mChangeTypeParent;
-
         private static ToolStripMenuItem NewItem(string _text, EventHandler _click)
         {
             ToolStripMenuItem item = new ToolStripMenuItem(_text);
@@ -613,8 +607,6 @@ namespace QuickCRMMate
             ICtrlSelect select = (ICtrlSelect)_ctrl;
             select.RemakeID();
             select.OnCtrlEvent += new CtrlEvent(ProcOnCtrlEvent);
-            // Each control class declares OnDeleteing itself; no interface carries it.
-            _ctrl.GetType().GetEvent("OnDeleteing").AddEventHandler(_ctrl, new EventHandler(ProcChildDeleteing));
             IDBOperater dbope = _ctrl as IDBOperater;
             if (dbope != null && mTableList != null) dbope.GetTableList(mTableList);
         }
@@ -622,6 +614,7 @@ namespace QuickCRMMate
         internal CtrlLabelUsua AddLabel()
         {
             CtrlLabelUsua ctrl = new CtrlLabelUsua(mMainPanel, mClickPoint, false, false, true);
+            ctrl.OnDeleteing += new EventHandler(ProcChildDeleteing);
             AddChild(ctrl);
             return ctrl;
         }
@@ -629,6 +622,7 @@ namespace QuickCRMMate
         internal CtrlInputText AddInputText()
         {
             CtrlInputText ctrl = new CtrlInputText(mMainPanel, mClickPoint);
+            ctrl.OnDeleteing += new EventHandler(ProcChildDeleteing);
             ctrl.GetControl().Width = 140;
             ctrl.GetControl().Height = 60;
             AddChild(ctrl);
@@ -638,6 +632,7 @@ namespace QuickCRMMate
         internal CtrlShowInfo AddShowInfo()
         {
             CtrlShowInfo ctrl = new CtrlShowInfo(mMainPanel, mClickPoint, false, false);
+            ctrl.OnDeleteing += new EventHandler(ProcChildDeleteing);
             AddChild(ctrl);
             return ctrl;
         }
@@ -645,6 +640,7 @@ namespace QuickCRMMate
         internal CtrlDateTime AddDateTime()
         {
             CtrlDateTime ctrl = new CtrlDateTime(mMainPanel, mClickPoint, false, false, false, false, false);
+            ctrl.OnDeleteing += new EventHandler(ProcChildDeleteing);
             AddChild(ctrl);
             return ctrl;
         }
@@ -652,6 +648,7 @@ namespace QuickCRMMate
         internal CtrlComboBox AddComboBox()
         {
             CtrlComboBox ctrl = new CtrlComboBox(mMainPanel, mClickPoint, null, 0, true, false);
+            ctrl.OnDeleteing += new EventHandler(ProcChildDeleteing);
             ctrl.IsSecondary = false;
             AddChild(ctrl);
             return ctrl;
@@ -660,6 +657,7 @@ namespace QuickCRMMate
         internal CtrlPanel_RadioButton AddRadioButton()
         {
             CtrlPanel_RadioButton ctrl = new CtrlPanel_RadioButton(mMainPanel, mClickPoint);
+            ctrl.OnDeleteing += new EventHandler(ProcChildDeleteing);
             AddChild(ctrl);
             ctrl.ProcNewRadioButton();
             return ctrl;
@@ -668,6 +666,7 @@ namespace QuickCRMMate
         internal CtrlButton AddButton(emEvenFlag _kind)
         {
             CtrlButton ctrl = new CtrlButton(mMainPanel, mClickPoint, (int)_kind);
+            ctrl.OnDeleteing += new EventHandler(ProcChildDeleteing);
             ctrl.PageIndex = -1;
             foreach (KeyValuePair<emEvenFlag, string> kind in ButtonKinds)
                 if (kind.Key == _kind) ctrl.GetControl().Text = kind.Value;
@@ -678,6 +677,7 @@ namespace QuickCRMMate
         internal CtrlImage AddImage()
         {
             CtrlImage ctrl = new CtrlImage(mMainPanel, mClickPoint);
+            ctrl.OnDeleteing += new EventHandler(ProcChildDeleteing);
             AddChild(ctrl);
             ctrl.ProcSetting();
             return ctrl;
@@ -686,6 +686,7 @@ namespace QuickCRMMate
         internal CtrlLine AddLine(PublicDef.AllLineMode _mode)
         {
             CtrlLine ctrl = new CtrlLine(mMainPanel, mClickPoint, _mode);
+            ctrl.OnDeleteing += new EventHandler(ProcChildDeleteing);
             AddChild(ctrl);
             return ctrl;
         }
@@ -693,6 +694,7 @@ namespace QuickCRMMate
         internal CtrlPanel AddPanel()
         {
             CtrlPanel ctrl = new CtrlPanel(mMainPanel, mClickPoint, this, true);
+            ctrl.OnDeleteing += new EventHandler(ProcChildDeleteing);
             AddChild(ctrl);
             return ctrl;
         }
@@ -700,6 +702,7 @@ namespace QuickCRMMate
         internal CtrlPanel_Top AddPanelTop()
         {
             CtrlPanel_Top ctrl = new CtrlPanel_Top(mMainPanel, mClickPoint);
+            ctrl.OnDeleteing += new EventHandler(ProcChildDeleteing);
             AddChild(ctrl);
             ctrl.CreateDefaultControl();
             return ctrl;
@@ -708,6 +711,7 @@ namespace QuickCRMMate
         internal CtrlPanel_Bottom AddPanelBottom()
         {
             CtrlPanel_Bottom ctrl = new CtrlPanel_Bottom(mMainPanel, mClickPoint);
+            ctrl.OnDeleteing += new EventHandler(ProcChildDeleteing);
             AddChild(ctrl);
             ctrl.CreateDefaultControl();
             return ctrl;
@@ -716,6 +720,7 @@ namespace QuickCRMMate
         internal CtrlPanel_ListView AddPanelListView()
         {
             CtrlPanel_ListView ctrl = new CtrlPanel_ListView(mMainPanel, mClickPoint);
+            ctrl.OnDeleteing += new EventHandler(ProcChildDeleteing);
             AddChild(ctrl);
             ctrl.IsUsedByCSV(true);
             return ctrl;
@@ -724,6 +729,7 @@ namespace QuickCRMMate
         internal CtrlShowNowTime AddShowNowTime()
         {
             CtrlShowNowTime ctrl = new CtrlShowNowTime(mMainPanel, mClickPoint, true);
+            ctrl.OnDeleteing += new EventHandler(ProcChildDeleteing);
             AddChild(ctrl);
             return ctrl;
         }
@@ -766,7 +772,6 @@ namespace QuickCRMMate
         /// </summary>
         internal void SelectByRectangle(Rectangle _screenrect)
         {
-            mlstDragSelect.Clear();
             PublicDef.clsTblEventMeno memo = new PublicDef.clsTblEventMeno();
             memo.IsCreatePanel = false;
             DownCtrlEvent(PublicDef.En_MouseDrag, memo, -1, _screenrect);
@@ -862,13 +867,10 @@ namespace QuickCRMMate
         /// </summary>
         internal void ShowPanel(int _panelid)
         {
-            List<GetObjInfo> lst = new List<GetObjInfo>();
-            PubFunction.Context.GetmlstBaseControls(ref lst, mChilds);
-            foreach (object child in mChilds) if (child is CtrlPanel) lst.Add(new GetObjInfo(((CtrlPanel)child).ID, child));
-            foreach (GetObjInfo info in lst)
+            foreach (object child in mChilds)
             {
-                CtrlPanel panel = info.Object as CtrlPanel;
-                if (panel == null || info.ID != _panelid) continue;
+                CtrlPanel panel = child as CtrlPanel;
+                if (panel == null || panel.ID != _panelid) continue;
                 panel.GetControl().Visible = true;
                 panel.GetControl().BringToFront();
                 return;
@@ -884,9 +886,6 @@ namespace QuickCRMMate
                 PublicDef.clsTblEventMeno memo = memoinfo as PublicDef.clsTblEventMeno;
                 switch (EventNo)
                 {
-                    case PublicDef.En_SelectControl:
-                        mlstDragSelect.Add(sendobj);
-                        break;
                     case PublicDef.En_PanelMoveToAddObj:
                         DownCtrlEvent(PublicDef.En_PanelMoveToAddObj, memoinfo, -1, sendobj);
                         break;
@@ -939,9 +938,6 @@ namespace QuickCRMMate
                         break;
                     case PublicDef.En_DataImport:
                         ImportData(null);
-                        break;
-                    case PublicDef.En_AnsCallResultBtnLst:
-                        if (!mlstPostButton.Contains(sendobj)) mlstPostButton.Add(sendobj);
                         break;
                 }
             }

@@ -60,7 +60,7 @@ namespace QuickCRMMate
         {
             if (dtpBespeak.Value <= DateTime.Now)
             {
-                PublicDef.Context.HintMessage("過去の日時は登録不可です。");
+                PublicDef.Context.HintMessage(PublicDef.dtpInputHint);
                 return;
             }
             DialogResult = DialogResult.OK;

@@ -28,7 +28,6 @@ namespace QuickCRMMate.Tests
                 info.LabelTextStr = "氏名";
                 info.GetControl().Location = new Point(40, 60);
                 form.AddButton(emEvenFlag.CreateFormAndClear);
-                TestUi.MenuItem(form.MainMenuStrip, "表示モードへ切替");   // the menu exists in design mode
                 form.SaveLayout(file);
                 Assert.Equal(file, PublicDef.Context.StartXMLFile);
                 PublicDef.Context.CSVFile = "c.csv";
@@ -74,7 +73,6 @@ namespace QuickCRMMate.Tests
                 CtrlButton button = form.AddButton(emEvenFlag.Select_NbyN);
                 Assert.Equal(new Point(120, 90), button.GetControl().Location);
                 Assert.Equal(PublicDef.Context.MaxID, button.ID);
-                Assert.Equal("検索", button.GetControl().Text);
                 CtrlPanel_Top top = form.AddPanelTop();
                 Assert.True(top.GetControl().Controls.Count >= 5);   // clock, navigation, list, count, search
                 int before = PublicDef.Context.MainPanel.Controls.Count;

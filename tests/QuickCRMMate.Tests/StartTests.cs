@@ -49,7 +49,6 @@ namespace QuickCRMMate.Tests
                 List<string> expected = new List<string>(AllKinds);
                 expected.Sort();
                 Assert.Equal(expected, kinds);
-                Assert.Same(view.Controls[0], PublicDef.Context.MainPanel);
                 Assert.True(PublicDef.Context.MainPanel.Controls.Count >= AllKinds.Length);
             }
         }

@@ -106,16 +106,21 @@ namespace QuickCRMMate.Tests
         [Fact]
         public void CallBackReservation()
         {
-            ViewFixture v = new ViewFixture();
+            ViewFixture v = new ViewFixture(doc => ViewFixture.Add(ViewFixture.ButtonNode(doc, emEvenFlag.PostForm_UpdateCall_bespeak), "ISBESPEAK", "1"), emEvenFlag.PostForm_UpdateCall_bespeak);
             string time = DateTime.Now.AddHours(1).ToString(PropertyBespeak.BespeakTimeFormat);
             v.Form.Navigate(PublicDef.DataNavigationClickFlag.next);
-            v.Form.PostData(new PublicDef.clsTblEventMeno { BespeakTime = time }, true);
+            TestUi.Answer(() => v.Button("通話結果").PerformClick(), DialogResult.Cancel, f =>
+            {
+                ((PropertyBespeak)f).BespeakTime = time;                    // the time picked in 予約架電
+                TestUi.Press(f, "OK");
+            });
             Assert.True(File.Exists(Path.Combine(v.Dir, "画面_Bespeak.XML")));
             v.Dispose();
             using (MainForm form = TestUi.Start(PublicDef.AppMode.ViewMode, v.Layout))
             {
                 Assert.Single(PublicDef.Context.LstBespeak);
                 Assert.Equal(2, PublicDef.Context.LstBespeak[0].CurSysID);
+                Assert.Equal(time, PublicDef.Context.LstBespeak[0].Time);
                 form.CheckBespeak(DateTime.Now);
                 Assert.Single(PublicDef.Context.LstBespeak);
                 List<string> shown = TestUi.Answer(() => form.CheckBespeak(DateTime.Now.AddHours(2)));
@@ -190,28 +195,37 @@ namespace QuickCRMMate.Tests
             }
         }
 
-        /// <summary>/R: a field with keypad input opens and hides the PenFEPPro tools without error.</summary>
+        [System.Runtime.InteropServices.DllImport("libc")] static extern int dup(int fd);
+        [System.Runtime.InteropServices.DllImport("libc")] static extern int dup2(int fd, int fd2);
+        [System.Runtime.InteropServices.DllImport("libc")] static extern int creat(string path, int mode);
+
+        /// <summary>/R: a field with keypad input opens the keypad on a click and hides the tools on Enter (the PenFEPPro stand-in traces each call to stderr).</summary>
         [Fact]
-        public void PenInputOpensWithoutError()
+        public void PenInputOpensAndHidesKeypad()
         {
             PublicDef.Context.IsHasBenInput = true;
+            string trace = Path.Combine(TestUi.TempDir(), "penfep.txt");
+            Environment.SetEnvironmentVariable("PENFEP_TRACE", "1");
+            int stderr = dup(2);
             try
             {
                 using (ViewFixture v = new ViewFixture(doc => ViewFixture.FieldNode(doc, "氏名")["BENINPUTTYPE"].InnerText = "テンキー"))
                 {
-                    List<Exception> errors = new List<Exception>();
-                    System.Threading.ThreadExceptionEventHandler onError = (s, e) => errors.Add(e.Exception);
-                    Application.ThreadException += onError;
                     MaskedTextBox box = v.Field("氏名").InputBox;
-                    TestUi.Click(box, 3, 3);                                    // opens the keypad
-                    box.Text = "12";                                            // hides the calculator
-                    PublicDef.SendMessage(box.Handle, 0x102, (IntPtr)13, IntPtr.Zero);   // Enter hides all four
-                    Application.ThreadException -= onError;
-                    Assert.Empty(errors);
-                    Assert.Equal("12", box.Text);
+                    dup2(creat(trace, 420), 2);
+                    TestUi.Click(box, 3, 3);
+                    PublicDef.SendMessage(box.Handle, 0x102, (IntPtr)13, IntPtr.Zero);
                 }
             }
-            finally { PublicDef.Context.IsHasBenInput = false; }
+            finally
+            {
+                dup2(stderr, 2);
+                Environment.SetEnvironmentVariable("PENFEP_TRACE", null);
+                PublicDef.Context.IsHasBenInput = false;
+            }
+            string[] calls = File.ReadAllLines(trace);
+            Assert.Contains("penfep: OpenWTen", calls);
+            Assert.Contains("penfep: HideWTen", calls);
         }
     }
 }

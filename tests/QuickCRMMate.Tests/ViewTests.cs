@@ -193,7 +193,8 @@ namespace QuickCRMMate.Tests
             {
                 Label clock = TestUi.All(PublicDef.Context.MainPanel).OfType<Label>().First(l => l.Text.StartsWith("現在時刻"));
                 string first = clock.Text;
-                Assert.Contains(DateTime.Now.ToString("yyyy-MM-dd"), first);
+                DateTime shown = DateTime.Parse(first.Substring(first.IndexOf(':') + 1));
+                Assert.InRange((DateTime.Now - shown).TotalSeconds, -2, 2);
                 DateTime until = DateTime.Now.AddSeconds(2.5);
                 while (DateTime.Now < until && clock.Text == first) Application.DoEvents();
                 Assert.NotEqual(first, clock.Text);
