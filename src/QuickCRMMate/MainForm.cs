@@ -925,6 +925,7 @@ namespace QuickCRMMate
                         Search();
                         break;
                     case PublicDef.En_RefreshSeekFrmData:
+                        mSearchCount = PublicDef.Context.LstCSVData.Count;     // 一覧を閉じると検索は解除される
                         ShowRecord(mCurRowIndex);
                         break;
                     case PublicDef.En_OutPutCsvFile_Event:

@@ -81,9 +81,11 @@ namespace QuickCRMMate
                 try
                 {
                     // The file is read into memory so it is not locked while the layout is open.
-                    PictureImage = new Bitmap(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(ofd.FileName)));
-                    PictureWidth = picPreview.Image.Width;
-                    PictureHeight = picPreview.Image.Height;
+                    // Its size is read before it is shown: a file that is not an image fails there.
+                    Image image = new Bitmap(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(ofd.FileName)));
+                    PictureWidth = image.Width;
+                    PictureHeight = image.Height;
+                    PictureImage = image;
                 }
                 catch (Exception)
                 {

@@ -32,12 +32,15 @@ namespace QuickCRMMate.Tests
             }
         }
 
-        /// <summary>一覧の表示 opens the customer list; a picked row (1550) is shown after the list closes.</summary>
+        /// <summary>一覧の表示 opens the list of the search's matches; a picked row (1550) is shown after the list closes, with the customer count.</summary>
         [Fact]
         public void ListPicksCustomer()
         {
             using (ViewFixture v = new ViewFixture())
             {
+                v.ClearFields();
+                v.Field("電話").InputBox.Text = "33";
+                v.Button("検索").PerformClick();
                 int rows = 0;
                 TestUi.Answer(() => v.Button("一覧の表示").PerformClick(), DialogResult.Cancel, f =>
                 {
@@ -45,8 +48,9 @@ namespace QuickCRMMate.Tests
                     // what the list's double-click on the third customer posts
                     PublicDef.PostMessage(PublicDef.Context.MainFormHandle, 1550, 3, -1);
                 });
-                Assert.Equal(3, rows);
+                Assert.Equal(2, rows);
                 Assert.Equal("鈴木一郎", v.Field("氏名").InputBox.Text);
+                Assert.Equal("3", v.Field("レコード").InputBox.Text);
             }
         }
 
