@@ -54,17 +54,13 @@ namespace QuickCRMMate
 			LV.Columns.Clear();
 
 			int i;
+			var chno = LV.Columns.Add("順番", 50);
+			chno.Name = "Sys_AutoNo";
 			for(i=0;i<PublicDef.Context.LstAddOutPutCSVHis_Columns.Count;i++)
 			{
 				string collstr = PublicDef.Context.LstAddOutPutCSVHis_Columns[i].ToString();
 				if(PubFunction.Context.IsExistCuCSVSysField(collstr)) continue;
 
-				// The row-number column is added only while handling the first configured column.
-				if(i == 0)
-				{
-					var ch = LV.Columns.Add("順番", 50);
-					ch.Name = "Sys_AutoNo";
-				}
 				if(collstr.Equals("順番"))
 				{
 					continue;

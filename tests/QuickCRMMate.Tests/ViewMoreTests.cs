@@ -42,13 +42,17 @@ namespace QuickCRMMate.Tests
                 v.Field("電話").InputBox.Text = "33";
                 v.Button("検索").PerformClick();
                 int rows = 0;
+                string name = null;
                 TestUi.Answer(() => v.Button("一覧の表示").PerformClick(), DialogResult.Cancel, f =>
                 {
-                    rows = TestUi.All(f).OfType<ListView>().Max(l => l.Items.Count);
+                    ListView list = TestUi.All(f).OfType<ListView>().OrderByDescending(l => l.Items.Count).First();
+                    rows = list.Items.Count;
+                    name = list.Items[0].SubItems[list.Columns["氏名"].Index].Text;
                     // what the list's double-click on the third customer posts
                     PublicDef.PostMessage(PublicDef.Context.MainFormHandle, 1550, 3, -1);
                 });
                 Assert.Equal(2, rows);
+                Assert.Equal("佐藤花子", name);                           // no 履歴CSV出力の項目: 順番 is still column 0
                 Assert.Equal("鈴木一郎", v.Field("氏名").InputBox.Text);
                 Assert.Equal("3", v.Field("レコード").InputBox.Text);
             }
