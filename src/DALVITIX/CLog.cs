@@ -146,6 +146,7 @@ namespace DALVITIX
         /// One mutex shared by all instances; it serializes the date check, rollover and write.
         /// </summary>
         static Mutex _mutex;
+        private static readonly object _initLock = new object();
 
         private int _deltedays = 30;
         /// <summary>
@@ -189,6 +190,7 @@ namespace DALVITIX
         {
             // The first use creates the log directory and the day's file, then writes a start
             // banner.
+            lock (_initLock)
             if (_LogWriter == null)
             {
                 string sdir = Environment.GetCommandLineArgs()[0];
@@ -297,20 +299,28 @@ namespace DALVITIX
 
         void _WriteLine(string LogLine)
         {
-            if (_mutex == null) _mutex = new Mutex();
-            _mutex.WaitOne();
-            // When the day changes, a writer for the new day's file replaces the static instance,
-            // and logs older than DeleteDays are removed.
-            if (!DateTime.Now.Date.Equals(CLog.mCurrentDate))
+            lock (_initLock)
             {
-                _LogWriter = null;
+                if (_mutex == null) _mutex = new Mutex();
+                _mutex.WaitOne();
+                try
+                {
+                    // When the day changes, a writer for the new day's file replaces the static instance,
+                    // and logs older than DeleteDays are removed.
+                    if (!DateTime.Now.Date.Equals(CLog.mCurrentDate))
+                    {
+                        _LogWriter = null;
 
-                GetLogWriter();
-                DeleteEarlierLog();
+                        GetLogWriter();
+                        DeleteEarlierLog();
+                    }
+                    WriteLine(LogLine);
+                }
+                finally
+                {
+                    _mutex.ReleaseMutex();
+                }
             }
-            WriteLine(LogLine);
-
-            _mutex.ReleaseMutex();
         }
     }
 }
