@@ -210,7 +210,10 @@ namespace DALVITIX
             try
             {
                 memoryStream.Write(byteImage, 0, byteImage.Length);
-                result = new Bitmap(memoryStream);
+                using (Bitmap decoded = new Bitmap(memoryStream))
+                {
+                    result = new Bitmap(decoded);
+                }
                 return result;
             }
             finally
