@@ -33,7 +33,7 @@ namespace QuickCRMMate
         {
             try
             {
-                MyFileStream = new FileStream(aFileName, FileMode.Open);
+                MyFileStream = new FileStream(aFileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 ReadStream = new StreamReader(MyFileStream, System.Text.Encoding.Default);
             }
             catch
