@@ -379,9 +379,9 @@ namespace QuickCRMMate
                 bool _IsClickCancelBtn = false;
                 bool _isAfterPostShowBespeak = false;
                 string bespeaktime = "";
-				// The post below still runs when the dialog is cancelled. In that case bespeaktime
-				// is empty and _isAfterPostShowBespeak is false.
+				// The post below is skipped when the dialog is cancelled.
 				bespeaktime = Form_BespeakSeekShow(out _IsClickCancelBtn, out _isAfterPostShowBespeak);
+				if (_IsClickCancelBtn) return;
 				if (OnCtrlEvent != null)
 				{
 					myCompare mc = new myCompare();

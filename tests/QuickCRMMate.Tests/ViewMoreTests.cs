@@ -117,6 +117,9 @@ namespace QuickCRMMate.Tests
             ViewFixture v = new ViewFixture(doc => ViewFixture.Add(ViewFixture.ButtonNode(doc, emEvenFlag.PostForm_UpdateCall_bespeak), "ISBESPEAK", "1"), emEvenFlag.PostForm_UpdateCall_bespeak);
             string time = DateTime.Now.AddHours(1).ToString(PropertyBespeak.BespeakTimeFormat);
             v.Form.Navigate(PublicDef.DataNavigationClickFlag.next);
+            string[] history = v.HistoryLines();
+            TestUi.Answer(() => v.Button("通話結果").PerformClick(), DialogResult.Cancel);     // 予約架電 cancelled: nothing is posted
+            Assert.Equal(history, v.HistoryLines());
             TestUi.Answer(() => v.Button("通話結果").PerformClick(), DialogResult.Cancel, f =>
             {
                 ((PropertyBespeak)f).BespeakTime = time;                    // the time picked in 予約架電
