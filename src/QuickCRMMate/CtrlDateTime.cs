@@ -332,7 +332,7 @@ namespace QuickCRMMate
 		/// </summary>
 		private void CreateMoveOpe()
 		{
-			if (mEditMode)
+			if (mEditMode && mmoveope == null)
 			{
 				mmoveope = new MoveOpe(mDateTime, true, true);
 				mmoveope.Onselect += new MoveOpe.OnSelectHandle(mmoveope_Onselect);
