@@ -834,8 +834,9 @@ namespace QuickCRMMate
                     mAlertLength = propertyInputText.AlertLength;
                     //単行の場合、スクロールバーを使用しない
                     if (mRowCount <= 1) mInputText.TxtBox.ScrollBars = ScrollBars.None;
-                    // Must follow the mImeType update above. SetupIme is called before MyInpAtr is
-                    // reassigned at 745, so it sees the input attribute the box had before.
+                    // Must follow the mImeType update above. MyInpAtr is assigned first so that
+                    // SetupIme sees the newly chosen input attribute.
+                    mInputText.MyInpAtr = mImeType;
                     mInputText.SetupIme();
 
                     mborderstyle = propertyInputText.BorderStyle;
