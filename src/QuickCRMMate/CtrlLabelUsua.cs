@@ -368,8 +368,8 @@ namespace QuickCRMMate
             {
                 // Guards against building the menu twice, for example if this is called again
                 // after construction.
-                if (mcm != null) return;
-                mcm = new ContextMenuStrip();
+                if (mcm != null && mcm.Items.Count > 0) return;
+                if (mcm == null) mcm = new ContextMenuStrip();
                 if (PublicDef.Context.ApplicationMode == PublicDef.AppMode.ViewMode) return;
                 for (int i = 0; i < MenuContent.Length; i++)
                 {
@@ -690,8 +690,9 @@ namespace QuickCRMMate
                 }
                 else
                 {
+                    CreateMenu();
                     mLabel.ContextMenuStrip = mcm;
-                    CreateMoveOpe();
+                    if (mCreateMove) CreateMoveOpe();
                 }
             }
             else if (EventNo == CTRLEVENTXROMBEFCHANGED)
