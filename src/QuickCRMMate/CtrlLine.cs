@@ -215,7 +215,7 @@ namespace QuickCRMMate
         {
             // Outside design mode mmoveope stays null. SelectCtrl and IsSelected then do nothing
             // and report not selected.
-            if (mEditMode)
+            if (mEditMode && mmoveope == null)
             {
                 //マウスでの操作クラスを生成します。
                 mmoveope = new MoveOpe(mLine, true, true);
@@ -249,15 +249,15 @@ namespace QuickCRMMate
             try
             {
                 //既に生成済みであれば、生成処理を抜けます。
-                if (mcm != null)
+                if (mcm != null && mcm.Items.Count > 0)
                     return;
 
                 //コンテキストメニューを生成します。
-                mcm = new ContextMenuStrip();
+                if (mcm == null)
+                    mcm = new ContextMenuStrip();
 
-                // In view mode the menu is created but left empty. Because mcm is then non-null,
-                // later calls return early and never fill it, and the line shows an empty context
-                // menu.
+                // In view mode the menu is created but left empty. A later call fills it once the
+                // application is in design mode.
                 if (PublicDef.Context.ApplicationMode == PublicDef.AppMode.ViewMode)
                     return;
 
@@ -548,6 +548,7 @@ namespace QuickCRMMate
                 else
                 {
                     //コントロールにコンテキストメニューを設定します（エディットモードのとき）。
+                    CreateMenu();
                     mLine.ContextMenuStrip = mcm;
                     //マウスでの操作クラスを生成します（エディットモードのとき）。
                     CreateMoveOpe();
