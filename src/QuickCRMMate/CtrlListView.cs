@@ -274,6 +274,7 @@ namespace QuickCRMMate
             // A placeholder column that SetColumnsByHisCSV clears and replaces at the end of the
             // constructor.
             mListView.Columns.Add("", "");
+                CreateMenu();
                 mListView.ContextMenuStrip = mcm;
 
                 // つかむ機能作るところ
@@ -580,7 +581,7 @@ namespace QuickCRMMate
                     continue;
                 }
 
-                if (i == 0 && mIsHasNo)
+                if (mListView.Columns.Count == 0 && mIsHasNo)
                 {
                     _index = mListView.Columns.Add("50", "順番");
                     mListView.Columns[_index].SortMode = DataGridViewColumnSortMode.Automatic;
