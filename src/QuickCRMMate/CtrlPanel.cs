@@ -193,6 +193,7 @@ namespace QuickCRMMate
 				else
 				{
 					mPanel.ContextMenuStrip = mcm;
+					DeleteMoveOpe();
 					CreateMoveOpe();
 				}
 			}
@@ -1605,10 +1606,10 @@ namespace QuickCRMMate
 					#region Panel_Top配置用
 					else if(_node.Name.Equals("Panel_Top"))
 					{
-						// Panel_Top is not wired to ProcOnCtrlEvent, unlike the other child types.
 						CtrlPanel_Top _parts = new CtrlPanel_Top(mPanel , new Point(0,0));
 						mChilds.Add(_parts);
 						_parts.OnDeleteing += new System.EventHandler(this.ProcChildDeleteing);
+						_parts.OnCtrlEvent += new DALVITIX.CtrlEvent(ProcOnCtrlEvent);
 						_parts.SetXML(_node , mPanel);
 					}
 					#endregion
