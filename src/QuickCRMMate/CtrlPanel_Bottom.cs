@@ -1191,6 +1191,7 @@ namespace QuickCRMMate
                 else
                 {
                     mPanel.ContextMenuStrip = mcm;
+                    DeleteMoveOpe();
                     CreateMoveOpe();
                 }
             }
