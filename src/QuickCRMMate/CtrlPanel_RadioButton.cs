@@ -394,16 +394,17 @@ namespace QuickCRMMate
 		}
 		
 		/// <summary>
-		/// Builds the menu once; later calls return early. In view mode the strip stays empty so no
-		/// design actions are offered.
+		/// Builds the menu once; later calls return early while it has items. In view mode the strip
+		/// stays empty so no design actions are offered.
 		/// </summary>
 		void CreateMenu()
 		{
 			try
 			{
-				if (mcm != null)
+				if (mcm != null && mcm.Items.Count > 0)
 					return;
-				mcm = new ContextMenuStrip();
+				if (mcm == null)
+					mcm = new ContextMenuStrip();
 				if (PublicDef.Context.ApplicationMode == PublicDef.AppMode.ViewMode)
 					return;
 				for (int i = 0; i < MenuContent.Length; i++)
@@ -1246,6 +1247,7 @@ namespace QuickCRMMate
 				}
 				else
 				{
+					CreateMenu();
 					mPanel.ContextMenuStrip = mcm;
 					this.CreateMoveOpe();
 				}
