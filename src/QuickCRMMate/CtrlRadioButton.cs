@@ -433,10 +433,11 @@ namespace QuickCRMMate
 		{
 			try
 			{
-				// The menu is built once; later calls keep the existing one.
-				if(mcm!=null)
+				// Once the menu has items, later calls keep the existing one.
+				if(mcm!=null && mcm.Items.Count>0)
 					return;
-				mcm = new ContextMenuStrip();//ポップアップメニューの作成
+				if(mcm==null)
+					mcm = new ContextMenuStrip();//ポップアップメニューの作成
 				// In view mode the menu stays empty, so right-clicking offers no delete or
 				// setting.
 				if(PublicDef.Context.ApplicationMode == PublicDef.AppMode.ViewMode)
@@ -585,6 +586,7 @@ namespace QuickCRMMate
 			bool _ishaspubreadfield,string _pubreadfield,bool _editreadfield,bool _editpubreadfield)
 		{
 			checkgoto = _checkgoto;
+			mIsHasPubReadField = _ishaspubreadfield;
 			mustcheck = _mustcheck;
 			tabindex = _tabindex;
 			cbkeep = _cbkeep;
@@ -773,7 +775,7 @@ namespace QuickCRMMate
 					deleteradiobuttonfromalcheck((int)mRadioButton.Tag);
 				}
 			}
-			if(OnDeleteing!=null)
+			if(mIsSingle && OnDeleteing!=null)
 				OnDeleteing(this,null);
 			mRadioButton.Dispose();
 			System.GC.SuppressFinalize(this);//ガベージコレクションによるオブジェクト破棄を防止（2回削除したときのエラー防止）
@@ -932,7 +934,10 @@ namespace QuickCRMMate
 					mEditMode = (PublicDef.Context.ApplicationMode == PublicDef.AppMode.DesignMode);
 					// Writing the settings to XML and reading them back reapplies every stored
 					// property after the mode change.
+					int count = (alradiobutton==null)?0:alradiobutton.Count;
 					this.SetXML(this.GetXML(),this.GetControl().Parent);
+					if(alradiobutton!=null && alradiobutton.Count>count)
+						alradiobutton.RemoveAt(count);
 					// sendobjtype 1 means the event comes from a tab, as the parameter note says.
 					if(sendobjtype==1)//タブが選択中のときはメニュー解除
 					{
@@ -941,6 +946,7 @@ namespace QuickCRMMate
 					}
 					else//タブが選択中以外のときはメニュー追加
 					{
+						CreateMenu();//メニュー作成
 						mRadioButton.ContextMenuStrip = mcm;
 						CreateMoveOpe();//移動オペレータ作成
 					}
