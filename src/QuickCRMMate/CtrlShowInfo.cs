@@ -471,6 +471,7 @@ namespace QuickCRMMate
                         PublicDef.clsTblEventMeno ameno = new PublicDef.clsTblEventMeno();
                         ameno.ReadFieldName = mRefrenceField;
                         ameno.WriteFieldName = mUpdateField;
+                        ameno.ReadFieldValue = GetIDTextStr();
                         ameno.IsLostFocus = true;
                         OnCtrlEvent(10023, null, ameno, 0, this);
                     }
@@ -887,13 +888,14 @@ namespace QuickCRMMate
         /// <summary>
         /// When editing is off, a label docked over the input box shows the text instead, so the
         /// value is readable but cannot be typed into. When editing is on, the existing label is
-        /// disposed. The field is not set to null, so a later call reuses the disposed label.
+        /// disposed and the field is cleared, so a later call creates a new label.
         /// </summary>
         private void ProcCanNotEdit() 
         {
             if (mCanEdit)
             {
                 if (mShowDataLbl != null) mShowDataLbl.Dispose();
+                mShowDataLbl = null;
             }
             else
             {
