@@ -140,10 +140,10 @@ namespace QuickCRMMate
             set
             {
                 this.txtbInitialzeValue.Text = value;
-                // Rows are re-marked from the text only when initindex is not below the row count.
-                // With the default -1, or any valid index, the text is stored and the On/Off
-                // column is left as it is.
-                if (!(this.initindex < this.ListView.Items.Count))
+                // Rows are re-marked from the text when initindex is negative or not below the row
+                // count. With a valid index, the text is stored and the On/Off column is left as
+                // it is.
+                if (this.initindex < 0 || !(this.initindex < this.ListView.Items.Count))
                 {
                     this.SetCheckOnByInitValue(value);
                 }
