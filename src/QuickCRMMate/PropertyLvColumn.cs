@@ -269,7 +269,8 @@ namespace QuickCRMMate
 		/// </summary>
 		private void SetHis_ColumnsItemSelect()
 		{
-			if(PublicDef.Context.LstHis_Columns == null || PublicDef.Context.LstHis_Columns.Count <=0)
+			if((PublicDef.Context.LstHis_Columns == null || PublicDef.Context.LstHis_Columns.Count <=0)
+				&& PublicDef.Context.LstHis_ColumnsEx.Count <=0)
 				return;
 
 			if(PublicDef.Context.LstPubFieldInfo == null || PublicDef.Context.LstPubFieldInfo.Count <=0)

@@ -132,6 +132,12 @@ namespace QuickCRMMate.Tests
                     TestUi.Press(f, "btnOK");
                 });
                 Assert.True(PublicDef.Context.LstHis_Columns.Count > 0);
+                // Only 日付情報 (offered once 履歴CSV出力の項目 has it) chosen: it is shown checked, so OK keeps it.
+                PublicDef.Context.LstAddOutPutCSVHis_Columns = new System.Collections.ArrayList { "日付情報" };
+                PublicDef.Context.LstHis_Columns.Clear();
+                PublicDef.Context.LstHis_ColumnsEx = new System.Collections.ArrayList { "日付情報" };
+                TestUi.Answer(() => TestUi.MenuItem(form.MainMenuStrip, "通話履歴の表示項目...").PerformClick(), DialogResult.Cancel, f => TestUi.Press(f, "btnOK"));
+                Assert.Equal(new object[] { "日付情報" }, PublicDef.Context.LstHis_ColumnsEx.ToArray());
                 PublicDef.Context.LstBespeak_Columns.Clear();
                 TestUi.Answer(() => TestUi.MenuItem(form.MainMenuStrip, "予約架電の表示項目...").PerformClick(), DialogResult.Cancel, f =>
                 {
