@@ -174,7 +174,7 @@ namespace QuickCRMMate
             // Width and height are set separately, so the panel lays out twice.
             if (mpanel != null) mpanel.Width = mwidth;
             if (mpanel != null) mpanel.Height = mheight;
-            if (mpanel != null) mpanel.BorderStyle = mborder;
+            if (mpanel != null) mpanel.BorderStyle = (System.Windows.Forms.BorderStyle)BorderStyle;
 
             //親フォームへ更新メッセージを送信する
             PublicDef.SendMessage(PublicDef.Context.MainFormHandle, 1543, IntPtr.Zero, IntPtr.Zero);
