@@ -598,18 +598,11 @@ namespace QuickCRMMate
             //メイン画面のカスタマイズ画面で設定を行う
             if (am != null)
             {
-                // SelectedIndex is -1 when nothing in the list is selected, and the field name is
-                // then blank. Index 0 is the empty entry added by LstUpdateTable, so choosing it
-                // also yields "".
-                if (cbxupdatefile.SelectedIndex >= 0)
-                {
-                    // The combo text is trimmed, so surrounding spaces never reach the field name.
-                    updatefieldname = cbxupdatefile.Text.Trim(); 
-                }
-                else
-                {
-                    updatefieldname = "";
-                }
+                // The shown text is used, whether chosen from the list, typed or loaded, so a name
+                // missing from the list is kept. Index 0 is the empty entry added by LstUpdateTable,
+                // so choosing it yields "". The text is trimmed, so surrounding spaces never reach
+                // the field name.
+                updatefieldname = cbxupdatefile.Text.Trim();
                 // The ListView itself is passed, so the row order, each row's On/Off text and its
                 // font are what the main screen receives. The point is the one given to the
                 // constructor. Only the caption in the text box, not each row's text, goes in the
