@@ -1341,12 +1341,13 @@ namespace QuickCRMMate
         /// <param name="e"></param>
         private void PropertyShowInfo_Load(object sender, EventArgs e)
         {
-            // The list is reset to a single blank entry. Because the old items are gone, IndexOf
-            // can then only find the blank entry, and the selection is rebuilt below.
-            this.cmbupdatefield.Items.Clear();
-            this.cmbupdatefield.Items.Add("");
-            if (string.IsNullOrEmpty(this.UpdateField) == false)
-                this.cmbupdatefield.SelectedIndex = this.cmbupdatefield.Items.IndexOf(this.cmbupdatefield.Text);
+            // An empty list gets a single blank entry. A list filled by SetDestFields is kept,
+            // and the chosen column is reselected from the value saved before any change.
+            string updatefield = this.UpdateField;
+            if (this.cmbupdatefield.Items.Count == 0)
+                this.cmbupdatefield.Items.Add("");
+            if (string.IsNullOrEmpty(updatefield) == false)
+                this.cmbupdatefield.SelectedIndex = this.cmbupdatefield.Items.IndexOf(updatefield);
 
            // When a non-empty update table is supplied, it replaces the list from SetDestFields.
            // Entry 0 stays blank so that "no column" can be chosen.
@@ -1363,8 +1364,8 @@ namespace QuickCRMMate
 
                    // Selection is by exact, case-sensitive match on the trimmed UpdateField. A
                    // value that is not in the table leaves the index at -1.
-                   if (string.IsNullOrEmpty(this.UpdateField) == false)
-                       this.cmbupdatefield.SelectedIndex = this.cmbupdatefield.Items.IndexOf(this.UpdateField);
+                   if (string.IsNullOrEmpty(updatefield) == false)
+                       this.cmbupdatefield.SelectedIndex = this.cmbupdatefield.Items.IndexOf(updatefield);
                }
            }
             // The handlers are called directly so that the enabled state of the number boxes
