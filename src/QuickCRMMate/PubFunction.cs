@@ -1650,6 +1650,7 @@ namespace QuickCRMMate
                         Control tmp = Ctrls[i];
                         Ctrls[i] = Ctrls[j];
                         Ctrls[j] = tmp;
+                        x = Ctrls[i].RectangleToScreen(Ctrls[i].ClientRectangle);
                     }
                 }
             }
@@ -1696,6 +1697,7 @@ namespace QuickCRMMate
                         Control tmp = Ctrls[i];
                         Ctrls[i] = Ctrls[j];
                         Ctrls[j] = tmp;
+                        x = Ctrls[i].RectangleToScreen(Ctrls[i].ClientRectangle);
                     }
                 }
             }
@@ -1724,6 +1726,7 @@ namespace QuickCRMMate
                         Control tmp = Ctrls[i];
                         Ctrls[i] = Ctrls[j];
                         Ctrls[j] = tmp;
+                        x = Ctrls[i].RectangleToScreen(Ctrls[i].ClientRectangle);
                     }
                 }
             }
@@ -1765,6 +1768,7 @@ namespace QuickCRMMate
                         Control tmp = Ctrls[i];
                         Ctrls[i] = Ctrls[j];
                         Ctrls[j] = tmp;
+                        x = Ctrls[i].RectangleToScreen(Ctrls[i].ClientRectangle);
                     }
                 }
             }
@@ -1906,9 +1910,8 @@ namespace QuickCRMMate
                 reverse = true;
                 rectClient.Width = (rectClient.Width < 0) ? -rectClient.Width : rectClient.Width;
                 rectClient.Height = (rectClient.Height < 0) ? -rectClient.Height : rectClient.Height;
-                // Both axes are shifted by the size even when only one was negative. Such a drag
-                // therefore tests against a rectangle moved on the other axis as well.
-                rectScreenReverse= new Rectangle(new Point( rectClient.Location.X-rectClient.Width,rectClient.Location.Y-rectClient.Height),new Size(rectClient.Width,rectClient.Height));
+                // Only an axis whose size was negative is shifted by the size.
+                rectScreenReverse= new Rectangle(new Point( rect_screen.Width < 0 ? rectClient.Location.X-rectClient.Width : rectClient.Location.X, rect_screen.Height < 0 ? rectClient.Location.Y-rectClient.Height : rectClient.Location.Y),new Size(rectClient.Width,rectClient.Height));
             }
 
             CtrlBase tmpA = selectobj as CtrlBase;

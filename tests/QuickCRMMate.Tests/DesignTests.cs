@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using DALVITIX;
@@ -147,6 +148,12 @@ namespace QuickCRMMate.Tests
                 Assert.Equal(30, b.GetControl().Left);
                 TestUi.MenuItem(form.MainMenuStrip, "上揃え").PerformClick();
                 Assert.Equal(10, b.GetControl().Top);
+                // 左右の間隔を詰める puts them edge to edge in their left-to-right order, whatever order they were made in.
+                Control[] c = new[] { 200, 100, 150 }.Select(x => { TestUi.Click(PublicDef.Context.MainPanel, x, 400, true); return form.AddButton(emEvenFlag.PostForm_UpdateCall).GetControl(); }).ToArray();
+                form.SelectByRectangle(PublicDef.Context.MainPanel.RectangleToScreen(new Rectangle(0, 350, 600, 200)));
+                TestUi.MenuItem(form.MainMenuStrip, "左右の間隔を詰める").PerformClick();
+                Assert.Equal(c[1].Right, c[2].Left);
+                Assert.Equal(c[2].Right, c[0].Left);
             }
         }
 
