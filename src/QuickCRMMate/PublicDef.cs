@@ -2140,9 +2140,9 @@ namespace QuickCRMMate
                     for (int j = 0; j < mListView.Columns.Count; j++)
                     {
                         if (j < mListView.Columns.Count - 1)
-                            _savecontent += mListView.Rows[i].Cells[j].Value.ToString().Trim() + "\",\"";
+                            _savecontent += Convert.ToString(mListView.Rows[i].Cells[j].Value).Trim() + "\",\"";
                         else
-                            _savecontent += mListView.Rows[i].Cells[j].Value.ToString().Trim() + "\"";
+                            _savecontent += Convert.ToString(mListView.Rows[i].Cells[j].Value).Trim() + "\"";
                     }
                     _writelog.WriteLineWithoutTime(_savecontent);
                     // Sleeps 3 ms after every row, so 1000 rows add about 3 seconds, spent on the
