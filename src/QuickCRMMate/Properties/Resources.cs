@@ -8,9 +8,8 @@ namespace QuickCRMMate.Properties {
     internal static class Resources {
 
         private static Bitmap GetBitmap(string name) {
-            using (System.IO.Stream stream = typeof(Resources).Assembly.GetManifestResourceStream("QuickCRMMate.Resources." + name + ".png")) {
-                return new Bitmap(stream);
-            }
+            // A bitmap reads its stream for as long as it lives, so the stream is not closed here.
+            return new Bitmap(typeof(Resources).Assembly.GetManifestResourceStream("QuickCRMMate.Resources." + name + ".png"));
         }
 
         internal static Bitmap _1 { get { return GetBitmap("1"); } }
