@@ -106,14 +106,14 @@ namespace QuickCRMMate
             if (mEditMode)
             {
                 PublicDef.Context.CurCtrlSelect = this;
-                PublicDef.SendMessage(PublicDef.Context.MainFormHandle, 1544, IntPtr.Zero, IntPtr.Zero);
+                PublicDef.SendMessage(PublicDef.Context.MainFormHandle, PublicDef.WndMsg.WM_SENDPROPERTY, IntPtr.Zero, IntPtr.Zero);
             }
         }
 
         private void mmoveope_Onselect(MoveOpe _sender, bool _selected)
         {
-            if (_selected) PublicDef.SendMessage(PublicDef.Context.MainFormHandle, 1542, IntPtr.Zero, IntPtr.Zero);
-            else PublicDef.SendMessage(PublicDef.Context.MainFormHandle, 1543, IntPtr.Zero, IntPtr.Zero);
+            if (_selected) PublicDef.SendMessage(PublicDef.Context.MainFormHandle, PublicDef.WndMsg.WM_CUSTOMCTLSELECTED, IntPtr.Zero, IntPtr.Zero);
+            else PublicDef.SendMessage(PublicDef.Context.MainFormHandle, PublicDef.WndMsg.WM_CUSTOMCTLCANCELSELECTED, IntPtr.Zero, IntPtr.Zero);
         }
 
         private void CreateMoveOpe()
@@ -260,12 +260,12 @@ namespace QuickCRMMate
         public void DownCtrlEvent(int EventNo, System.Type type, object memoinfo, int sendobjtype, object sendobj)
         {
             PublicDef.clsTblEventMeno memo;
-            if (EventNo == 10045)
+            if (EventNo == PublicDef.En_ChangeChildBackColor)
             {
                 memo = memoinfo as PublicDef.clsTblEventMeno;
                 if (memo != null) mLabel.BackColor = memo.ChildBackColor;
             }
-            else if (EventNo == 10036)
+            else if (EventNo == DALVITIX.Event.ChangeAppMode)
             {
                 mEditMode = PublicDef.Context.ApplicationMode == PublicDef.AppMode.DesignMode;
                 SetXML(GetXML(), GetControl().Parent);
@@ -282,14 +282,14 @@ namespace QuickCRMMate
                     CreateMoveOpe();
                 }
             }
-            else if (EventNo == 10037)
+            else if (EventNo == PublicDef.En_MouseDrag)
             {
                 memo = memoinfo as PublicDef.clsTblEventMeno;
                 if (memo == null) return;
                 if (PubFunction.Context.ProcMouseDragRectange(sendobj, this, memo.IsCreatePanel) && OnCtrlEvent != null)
-                    OnCtrlEvent(10039, null, memoinfo, -1, this);
+                    OnCtrlEvent(PublicDef.En_SelectControl, null, memoinfo, -1, this);
             }
-            else if (EventNo == 10048)
+            else if (EventNo == PublicDef.En_PanelMoveToAddObj)
             {
                 CtrlPanel ctrlpanel = sendobj as CtrlPanel;
                 if (ctrlpanel == null) return;
@@ -297,7 +297,7 @@ namespace QuickCRMMate
                 if (rect.Contains(new Rectangle(GetControl().Location, GetControl().Size)))
                     PubFunction.Context.AddObjToCreatePanel(ctrlpanel, ctrlpanel.GetControl(), this);
             }
-            else if (EventNo == 10038)
+            else if (EventNo == PublicDef.En_UnSelectControl)
             {
                 SelectCtrl(false);
             }

@@ -582,7 +582,7 @@ namespace QuickCRMMate
         {
             bool toview = PublicDef.Context.ApplicationMode == PublicDef.AppMode.DesignMode;
             PublicDef.Context.ApplicationMode = toview ? PublicDef.AppMode.ViewMode : PublicDef.AppMode.DesignMode;
-            DownCtrlEvent(PublicDef.En_DubegCSV, null, toview ? 1 : 0, this);
+            DownCtrlEvent(DALVITIX.Event.ChangeAppMode, null, toview ? 1 : 0, this);
             foreach (ToolStripItem item in mlstDesignMenu) item.Visible = !toview;
             if (mnuMode != null) mnuMode.Text = toview ? "デザインモードへ切替" : "表示モードへ切替";
             mMainPanel.ContextMenuStrip = toview ? null : mcmAdd;
