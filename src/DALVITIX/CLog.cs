@@ -143,10 +143,10 @@ namespace DALVITIX
     public class CLog :CLogBase
     {
         /// <summary>
-        /// One mutex shared by all instances; it serializes the date check, rollover and write.
+        /// One lock shared by all instances; it serializes the first use, the date check, rollover
+        /// and write.
         /// </summary>
-        static Mutex _mutex;
-        private static readonly object _initLock = new object();
+        private static readonly object _lock = new object();
 
         private int _deltedays = 30;
         /// <summary>
@@ -190,7 +190,7 @@ namespace DALVITIX
         {
             // The first use creates the log directory and the day's file, then writes a start
             // banner.
-            lock (_initLock)
+            lock (_lock)
             if (_LogWriter == null)
             {
                 string sdir = Environment.GetCommandLineArgs()[0];
@@ -299,27 +299,18 @@ namespace DALVITIX
 
         void _WriteLine(string LogLine)
         {
-            lock (_initLock)
+            lock (_lock)
             {
-                if (_mutex == null) _mutex = new Mutex();
-                _mutex.WaitOne();
-                try
+                // When the day changes, a writer for the new day's file replaces the static instance,
+                // and logs older than DeleteDays are removed.
+                if (!DateTime.Now.Date.Equals(CLog.mCurrentDate))
                 {
-                    // When the day changes, a writer for the new day's file replaces the static instance,
-                    // and logs older than DeleteDays are removed.
-                    if (!DateTime.Now.Date.Equals(CLog.mCurrentDate))
-                    {
-                        _LogWriter = null;
+                    _LogWriter = null;
 
-                        GetLogWriter();
-                        DeleteEarlierLog();
-                    }
-                    WriteLine(LogLine);
+                    GetLogWriter();
+                    DeleteEarlierLog();
                 }
-                finally
-                {
-                    _mutex.ReleaseMutex();
-                }
+                WriteLine(LogLine);
             }
         }
     }
