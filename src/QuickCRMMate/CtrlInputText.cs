@@ -843,7 +843,6 @@ namespace QuickCRMMate
                     mAlign = propertyInputText.TextAlign;
                     mInputText.RowCount = mRowCount;
                     mInputText.CharCount = mCharCount;
-                    mInputText.MyInpAtr = propertyInputText.MyInpAtr;
                     // Resizes the box from the character and row counts. The order matters:
                     // RowCount and CharCount are assigned first.
                     mInputText.SetTextSize(mCharCount, mRowCount);
