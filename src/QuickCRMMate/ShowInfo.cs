@@ -175,8 +175,11 @@ namespace QuickCRMMate
         {
             Point P = this.Location;
             Size S = this.Size;
+            // SetLabelAlign, which runs again on Resize and on each paint, sizes the box from the
+            // control's width, so the control grows by what the box must gain.
+            SetLabelAlign();
+            this.Width += _width - txtbInputBox.Width;
             txtbInputBox.Width = _width;
-            this.Width = lblDisplayMsg.Width + _width;
             // The right edge is kept where it was and the control grows or shrinks to the left;
             // with Left 100 and Width 192, a new Width of 150 gives Left 142.
             this.Left = P.X + S.Width - this.Width;

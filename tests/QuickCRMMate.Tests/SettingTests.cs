@@ -112,6 +112,9 @@ namespace QuickCRMMate.Tests
                 List<string> ids = pub.SelectNodes("ShowInfo/ID").Cast<XmlNode>().Select(n => n.InnerText).ToList();
                 Assert.Equal(3, ids.Distinct().Count());
                 Assert.DoesNotContain("0", ids);
+                // Each field's box is as wide as 既定のテキスト幅.
+                int w = PublicDef.Context.DefaTextBoxWidth;
+                Assert.Equal(new[] { w, w, w }, TestUi.All(PublicDef.Context.MainPanel).OfType<ShowInfo>().Where(s => fields.Contains(s.TitleTxt.Trim())).Select(s => s.InputBox.Width));
             }
         }
 
