@@ -178,7 +178,7 @@ namespace QuickCRMMate
             {
                 mIsUsedByHisCsv = value;
                 // Setting this property rebuilds the columns straight away; SetXML sets the field
-                // directly and so skips this rebuild.
+                // directly and makes the same rebuild at its end.
                 if (mIsUsedByHisCsv == true)
                     SetColumnsByHisCSV();
                 else
@@ -833,7 +833,10 @@ namespace QuickCRMMate
                     }
                 }
 
-                SetColumnsByHisCSV();
+                if (mIsUsedByHisCsv == true)
+                    SetColumnsByHisCSV();
+                else
+                    SetColumnsByCSV();
             }
             catch (Exception _e)
             {

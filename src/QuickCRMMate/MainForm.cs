@@ -256,6 +256,8 @@ namespace QuickCRMMate
             {
                 PubFunction.Context.GetDataFromCSVFile(PublicDef.Context.CSVFile, true);
                 SetTableList();
+                // The lists made their columns before the CSV's fields were read.
+                DownCtrlEvent(PublicDef.En_MainFormSetInfo, null, 0, this);
             }
             else
             {

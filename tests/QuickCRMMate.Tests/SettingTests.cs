@@ -157,14 +157,23 @@ namespace QuickCRMMate.Tests
                 string[] expected = { "氏名 =", "電話 部分一致" };
                 Assert.Equal(expected, PublicDef.Context.LstSeek_Columns.Select(c => c.fieldname + " " + c.sign));
                 // The search columns and the colour dialog's custom colours come back from the saved layout.
+                form.AddPanelListView();
                 string file = Path.Combine(TestUi.TempDir(), "s.xml");
                 form.SaveLayout(file);
                 XmlDocument doc = new XmlDocument();
                 doc.Load(file);
                 doc.SelectSingleNode("//CUSTOMERCOLOR").AppendChild(doc.CreateElement("COLOR")).InnerText = ColorTranslator.ToWin32(Color.FromArgb(1, 2, 3)).ToString();
+                doc.SelectSingleNode("//ListView/ISUSEDBYHISCSV").InnerText = "0";
                 doc.Save(file);
                 form.OpenLayout(file);
                 Assert.Equal(expected, PublicDef.Context.LstSeek_Columns.Select(c => c.fieldname + " " + c.sign));
+                // A list set to the customer CSV's columns gets those, not the history columns, also after a mode switch.
+                DataGridView grid = TestUi.All(PublicDef.Context.MainPanel).OfType<DataGridView>().First();
+                string[] columns = { "氏名", "電話" };
+                Assert.Equal(columns, grid.Columns.Cast<DataGridViewColumn>().Select(c => c.Name));
+                form.ChangeAppMode();
+                form.ChangeAppMode();
+                Assert.Equal(columns, grid.Columns.Cast<DataGridViewColumn>().Select(c => c.Name));
                 Assert.Contains(Color.FromArgb(1, 2, 3).ToArgb(), PublicDef.Context.GetCustomerColors().Select(c => c.ToArgb()));
             }
         }
